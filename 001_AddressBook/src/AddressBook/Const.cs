@@ -1,0 +1,9 @@
+namespace AddressBook
+{
+    using System.Xml.Serialization;
+
+
+    public static class Const
+    {
+    }
+}

@@ -1,0 +1,22 @@
+using NLog;
+using SharedTypes;
+using Plugin;
+
+namespace AddressBook
+{
+	public class Factory : IDynamicObjectFactory
+	{
+		static Logger logger = LogManager.GetCurrentClassLogger();
+
+		public Factory()
+		{
+		}
+
+		public object GetClassInstance(string className)
+		{
+			string message = StringDecoder.DecodeBase64Text("UABsAHUAZwBpAG4AIABmAGEAYwB0AG8AcgB5ACAAaQBzACAAcgBlAHEAdQBlAHMAdABlAGQAIAB0AG8AIABjAHIAZQBhAHQAZQAgAGEAbgAgAGkAbgBzAHQAYQBuAGMAZQAgAG8AZgAgAHsAMAB9AA==");
+			logger.Info(message, className);
+			return new AddressBookPlugin();
+		}
+	}
+}

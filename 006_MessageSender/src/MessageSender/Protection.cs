@@ -1,0 +1,124 @@
+using System;
+
+using PhoneSupport;
+
+
+namespace MessageSender
+{
+    public static class Const
+    {
+        public const string RUContacts = "RUContacts";
+        public const string OpenThreads = "OpenThreads";
+        public const string MessageHistory = "MessageHistory";
+
+        public const string NewThreadCommand = "NewThread";
+        public const string NewNoteCommand = "NewNote";
+        public const string ReceivedMsgCmd = "ReceivedMsg";
+        public const string SentNoteCmd = "SentNoteCmd";
+        public const string CloseCommand = "Close";
+        public const string RefreshSettings = "RefreshSettings";
+        public const string MessageFont = "MessageFont";
+
+        public const Int32 SMSMaxLength = 160;
+        public const Int32 SMSMaxLengthU = 70;
+    }
+
+  
+    public class Factory : SharedTypes.IDynamicObjectFactory
+    {
+        // Logger Support
+        private static NLog.Logger log = NLog.LogManager.GetCurrentClassLogger();
+        public Factory()
+        {
+        }
+
+        public object GetClassInstance(string className)
+        {
+            log.Info(StringHelper.DecodeBase64String("UABsAHUAZwBpAG4AIABmAGEAYwB0AG8AcgB5ACAAaQBzACAAcgBlAHEAdQBlAHMAdABlAGQAIAB0AG8AIABjAHIAZQBhAHQAZQAgAGEAbgAgAGkAbgBzAHQAYQBuAGMAZQAgAG8AZgAgAHsAMAB9AA=="), className);
+            return new Plugins.SmsCounterPlugin();
+        }
+    }
+
+   
+    public class HistoryView : DevExpress.XtraGrid.Views.Grid.GridView
+    {
+        private void OnHistoryViewRowFiltering(object sender, DevExpress.XtraGrid.Views.Base.RowFilterEventArgs e)
+        {
+            MessageHistory history = this.DataSource as MessageHistory;
+            if (history == null) return;
+
+            if ((e.ListSourceRow < 0) || (e.ListSourceRow) > (history.Count - 1)) return;
+
+            MessageRecord record = history[e.ListSourceRow];
+
+            if (record == null) return;
+
+            if (record.IsNote)
+            {
+                e.Visible = false;
+                e.Handled = true;
+            }
+        }
+
+        private System.Drawing.Color sentForeColor;
+        private System.Drawing.Color receivedForeColor;
+
+        private void OnHistoryViewRowObjectCustomDraw(object sender, DevExpress.XtraGrid.Views.Base.RowObjectCustomDrawEventArgs e)
+        {
+            MessageRecord record = this.GetRow(e.RowHandle) as MessageRecord;
+            if (record != null)
+            {
+                switch ((MessageRecord.MessageStateEnum)record.StatusID)
+                {
+                    case (MessageRecord.MessageStateEnum.eMessageBeingSent):
+                        {
+                            e.Appearance.ForeColor = this.sentForeColor;
+                        }
+                        break;
+                    case (MessageRecord.MessageStateEnum.eMessageWasSent):
+                        {
+                            e.Appearance.ForeColor = this.sentForeColor;
+                        }
+                        break;
+                    case (MessageRecord.MessageStateEnum.eMessageFailed):
+                        {
+                            e.Appearance.ForeColor = System.Drawing.Color.Tomato;
+                        }
+                        break;
+                    case (MessageRecord.MessageStateEnum.eMessageRecieved):
+                        {
+                            e.Appearance.ForeColor = this.receivedForeColor;
+                        }
+                        break;
+                }
+            }
+        }
+        private System.Drawing.Color cellForeColor;
+      
+        public void OnHistoryViewRowCellStyle(object sender, DevExpress.XtraGrid.Views.Grid.RowCellStyleEventArgs eventArgs)
+        {
+            MessageRecord record = this.GetRow(eventArgs.RowHandle) as MessageRecord;
+
+            if (this.IsRowSelected(eventArgs.RowHandle))
+            {
+                eventArgs.Appearance.ForeColor = System.Drawing.Color.White;
+            }
+            else if (record != null)
+            {
+                switch ((MessageRecord.MessageStateEnum)record.StatusID)
+                {
+                    case (MessageRecord.MessageStateEnum.eMessageFailed):
+                        {
+                            eventArgs.Appearance.ForeColor = System.Drawing.Color.Tomato;
+                        }
+                        break;
+                    default:
+                        {
+                            eventArgs.Appearance.ForeColor = this.cellForeColor;
+                        }
+                        break;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace Plugins
+{
+using MessageSender.Properties;
+using PhoneMessaging;
+using SharedTypes;
+
+    internal class SmsCounterPlugin : BasePlugin<SmsProcessor, f.ConfigStore, BasePanel>
+    {
+        public override string GetID() { return StringHelper.DecodeBase64String("MgAzAGsAZgBsAHcALQA1ADYALgAuAGUANwA3ADMAeAB4AHEAMwA="); }
+        
+        public SmsCounterPlugin():base(Resources.pt)
+        {
+        }
+    }
+}

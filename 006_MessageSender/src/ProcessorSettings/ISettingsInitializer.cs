@@ -1,0 +1,9 @@
+using SharedTypes;
+
+namespace ProcessorSettings
+{
+    internal interface ISettingsInitializer
+    {
+        void InitFromProcessorSettings();
+    }
+}

@@ -1,0 +1,4 @@
+public enum EvaluationType {
+	Trial_Days,
+	Runtime_Minutes
+}
