@@ -19,7 +19,7 @@ namespace SharedTypes
 		}
 	}
 
-	public delegate void ProcessorDataChange(object sender, ProcessorDataChangeArgs args);
+	public delegate void ProcessorDataChange(PluginParameter param);
 
 	/// <summary>
 	/// Interface to be implemented (by type instances ) implemeted processing 

@@ -4,7 +4,6 @@ using System.Drawing;
 using NLog;
 using SharedTypes;
 using DevExpress.XtraEditors;
-using b;
 
 namespace AddressBook
 {

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using NLog;
 using SharedTypes;
 using AddressBook;
-using b;
 using Config;
 
 namespace Processing

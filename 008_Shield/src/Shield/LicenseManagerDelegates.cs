@@ -1,0 +1,5 @@
+public partial class LicenseManager
+{
+	public delegate void LoadLicenseEventHandler(byte[] license);
+	public delegate bool ReactivateLicenseEventHandler(string code);
+}
