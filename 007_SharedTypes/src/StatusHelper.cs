@@ -13,5 +13,13 @@ namespace SharedTypes
 			this.statusConnector	= statusConnector;
 			this.cancelConnection	= cancelConnection;
 		}
+
+		public void SetStatus( StatusTypes status, string statusText )
+		{
+			if ( statusConnector != null )
+			{
+				statusConnector.SetStatus( status, statusText, cancelConnection );
+			}
+		}
 	}
 }
