@@ -1,9 +1,11 @@
+using System.Linq;
+
 namespace SharedTypes
 {
 	/// <summary>
 	/// A plug-in config kept in an XML file: Params are this plug-in's own values, DefaultParams
 	/// come from the plug-in configuration file, and AllSettings are the defaults overlaid by
-	/// the own values.
+	/// the own values, as they are when it is read.
 	/// </summary>
 	public class BaseConfig<TRoot> : IPluginConfig, ISerializableConfig where TRoot : IXmlParamRoot, new()
 	{
@@ -21,10 +23,10 @@ namespace SharedTypes
 		{
 			get
 			{
-				ParamList allSettings = DefaultParams != null ? new ParamList( DefaultParams ) : new ParamList();
-				foreach ( PluginParameter param in parameters.Values )
+				ParamList allSettings = new ParamList();
+				foreach ( PluginParameter param in ( DefaultParams ?? new ParamList() ).Values.Concat( parameters.Values ) )
 				{
-					allSettings[param.Name] = param;
+					allSettings.AddParam( param.Name, param.Value );
 				}
 				return allSettings;
 			}

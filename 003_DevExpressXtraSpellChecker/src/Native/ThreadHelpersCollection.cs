@@ -80,6 +80,7 @@ namespace DevExpress.XtraSpellChecker.Native {
 		public void Dispose() {
 			isDisposing = true;
 			exitEvent.Set();
+			if (Thread.CurrentThread == workingThread) return; // from the worker's own callback: its loop ends on the exit event
 			// Blocks until the worker leaves its loop. Only then are the events closed.
 			workingThread.Join();
 			startEvent.Close();
@@ -151,12 +152,14 @@ namespace DevExpress.XtraSpellChecker.Native {
 		/// Called on each worker thread. The call that empties the pool raises the event.
 		/// </summary>
 		protected virtual void DictionaryLoaded(ThreadHelperBase helper, object result) {
+			bool emptied;
 			lock (DictionaryLoadersPool) {
 				DictionaryLoadersPool.Remove(helper);
+				emptied = DictionaryLoadersPool.Count == 0;
 			}
 			Thread.Sleep(100);
 			helper.Dispose();
-			if (DictionaryLoadersPool.Count == 0)
+			if (emptied)
 				OnAllDictionariesLoaded();
 		}
 		#endregion

@@ -75,12 +75,6 @@ namespace Launcher
             engine.InitializeEngine(this);
         }
 
-        protected override void OnFormClosing(FormClosingEventArgs e)
-        {
-            engine.SaveConfigs();
-            base.OnFormClosing(e);
-        }
-
         /// <summary>
         /// Asks for the licensee and the licence file and registers them.
         /// </summary>

@@ -9,7 +9,8 @@ namespace Launcher
     {
         /// <summary>
         /// Creates the licence check, the plugin engine and the main window. When the trial has
-        /// expired the program asks to register and ends unless that succeeds.
+        /// expired the program asks to register and ends unless that succeeds. The plugins'
+        /// configs are written at exit.
         /// </summary>
         [STAThread]
         static void Main()
@@ -24,7 +25,8 @@ namespace Launcher
                 return;
             }
 
-            MainForm mainForm = new MainForm(shield, new PluginEngine(new ParamList()));
+            PluginEngine engine = new PluginEngine(new ParamList());
+            MainForm mainForm = new MainForm(shield, engine);
             if (shield.IsTrialExpired())
             {
                 MessageBox.Show("The trial period has expired. Please register.", MainForm.Title);
@@ -34,6 +36,9 @@ namespace Launcher
                 }
             }
             Application.Run(mainForm);
+
+            // The plugins' windows are gone by now, so what they keep at their end is saved too.
+            engine.SaveConfigs();
         }
     }
 }

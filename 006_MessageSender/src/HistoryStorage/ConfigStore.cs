@@ -28,7 +28,7 @@ namespace HistoryStorage
 		{
 			// Hook up the parameters here
 			PluginParameter ppTmp = Params.AddParam(StringHelper.DecodeBase64String("UgBVAEMAbwBuAHQAYQBjAHQAcwA="), recentContacts);
-			Params.AddParam(@"", this.favoriteContacts);
+			Params.AddParam(Constants.c_OpenThreadsParam, this.favoriteContacts);
 			Params.AddParam(StringHelper.DecodeBase64String("TQBlAHMAcwBhAGcAZQBGAG8AbgB0AA=="), this.messageFont);
 		}
 

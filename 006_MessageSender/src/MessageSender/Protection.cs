@@ -42,6 +42,17 @@ namespace MessageSender
    
     public class HistoryView : DevExpress.XtraGrid.Views.Grid.GridView
     {
+        public HistoryView()
+        {
+            this.sentForeColor = System.Drawing.Color.Navy;
+            this.receivedForeColor = System.Drawing.Color.DarkGreen;
+            // no cell colour of its own: a cell keeps its row's sent or received colour
+            this.cellForeColor = System.Drawing.Color.Empty;
+            this.RowFiltering += this.OnHistoryViewRowFiltering;
+            this.RowObjectCustomDraw += this.OnHistoryViewRowObjectCustomDraw;
+            this.RowCellStyle += this.OnHistoryViewRowCellStyle;
+        }
+
         private void OnHistoryViewRowFiltering(object sender, DevExpress.XtraGrid.Views.Base.RowFilterEventArgs e)
         {
             MessageHistory history = this.DataSource as MessageHistory;

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Collections.Generic;
 using SharedTypes;
 using MessageSender;
+using PhoneSupport;
 
 namespace MessageSenderUI
 {

@@ -171,6 +171,10 @@ namespace MessagingUi
 				{
 					this.CreateChatPage(String.Empty, false, true, false);
 				}
+				else if (name == Const.NewNoteCommand)
+				{
+					this.CreateNotePage();
+				}
 				else if (name == Const.RUContacts)
 				{
 					this.ShowContactsPage(true);
@@ -212,7 +216,7 @@ namespace MessagingUi
 
 		private void OnNewNote(SharedTypes.PluginParameter param)
 		{
-			SharedTypes.Addressee addressee = param.Value as SharedTypes.Addressee;
+			PhoneSupport.Addressee addressee = param.Value as PhoneSupport.Addressee;
 			
 			if (addressee == null) return;
 			

@@ -4,7 +4,7 @@ using MessageSender.Properties;
 using PhoneMessaging;
 using SharedTypes;
 
-    internal class SmsCounterPlugin : BasePlugin<SmsProcessor, f.ConfigStore, BasePanel>
+    internal class SmsCounterPlugin : BasePlugin<SmsProcessor, HistoryStorage.ConfigStore, BasePanel>
     {
         public override string GetID() { return StringHelper.DecodeBase64String("MgAzAGsAZgBsAHcALQA1ADYALgAuAGUANwA3ADMAeAB4AHEAMwA="); }
         

@@ -23,6 +23,8 @@ using PhoneSupport;
 using MessageSender;
 using MessageSenderUI;
 using ProcessorSettings;
+using Recipients;
+using AddressBookView;
 
 namespace App.Messaging
 {
@@ -113,7 +115,7 @@ namespace App.Messaging
 			m_processor.DataChange += new ProcessorDataChange(m_processor_DataChange);
 
 			m_contactPicker.SetProcessor(m_processor);
-			m_contactPicker.Add(m_ACCControl);
+			m_contactPicker.BindEditor(m_ACCControl);
 			m_ACCControl.SetProcessor(m_processor);
 			GenerateRUList(m_addressee);
 		}
@@ -128,7 +130,7 @@ namespace App.Messaging
 			if (m_processor != null) {
 				m_processor.DataChange -= new ProcessorDataChange(m_processor_DataChange);
 				m_processor.RUListUpdated -= new System.EventHandler(OnRUListUpdated);
-				m_processor.HistoryUpdated -= new System.EventHandler(m_processor_HistoryUpdated);
+				m_processor.HistoryUpdated -= new System.EventHandler(OnHistoryDataChanged);
 			}
 		}
 
@@ -263,7 +265,7 @@ namespace App.Messaging
 
 		private void m_buttonAddressBook_Click(object sender, EventArgs e)
 		{
-			m_ACCControl.ShowPicker();
+			m_popupContainerEdit.ShowPopup();
 		}
 
 		private void m_buttonSend_Click(object sender, EventArgs e)
@@ -398,9 +400,9 @@ namespace App.Messaging
 
 		void SendMessage()
 		{
-			m_ACCControl.ResolveAddressees(true);
+			m_ACCControl.RebuildAddresses(true);
 
-			if (m_processor.ProcessMessage(false, m_memoText.Text, m_ACCControl.GetKnownAddressees(), m_ACCControl.GetUnknownAddressees(), null)) {
+			if (m_processor.ProcessMessage(false, m_memoText.Text, m_ACCControl.GetKnownAddressees(), m_ACCControl.GetUnknownAddresses(), null)) {
 				m_memoText.Focus();
 				m_memoText.Text = string.Empty;
 				m_labelCounter.Text = string.Empty;
