@@ -10,6 +10,7 @@ namespace Tests
     {
         private StatusRecorder status;
         private PluginEngine engine;
+        private IPlugin configurator;
         private string phones;
 
         [SetUp]
@@ -23,12 +24,12 @@ namespace Tests
             status = new StatusRecorder();
             engine = new PluginEngine(new ParamList());
             engine.InitializeEngine(status);
-            Assert.IsNotNull(engine.SetPlugin("Configurator"));
+            configurator = engine.SetPlugin("Configurator").Plugin;
         }
 
         private IPluginConfig Options
         {
-            get { return engine.CurrentPlugin.Plugin.GetConfig(); }
+            get { return configurator.GetConfig(); }
         }
 
         [Test]
@@ -40,7 +41,7 @@ namespace Tests
 
             int changes = 0;
             Options.DataChange += delegate { changes++; };
-            System.Windows.Forms.Control page = engine.CurrentPlugin.Plugin.GetPanel().PluginWinow.Controls[0];
+            System.Windows.Forms.Control page = configurator.GetPanel().PluginWinow.Controls[0];
             System.Windows.Forms.CheckBox encrypt = (System.Windows.Forms.CheckBox)page.Controls[6];
             encrypt.Checked = true;
             Assert.AreEqual(1, changes);
@@ -84,7 +85,7 @@ namespace Tests
             Assert.AreEqual("PhoneB", Options.AllSettings.GetParamValue("ConnectedPhone"));
 
             // With no name, the phone chosen in the list is connected.
-            System.Windows.Forms.ListBox list = (System.Windows.Forms.ListBox)engine.CurrentPlugin.Plugin.GetPanel().PluginWinow.Controls[0].Controls[1];
+            System.Windows.Forms.ListBox list = (System.Windows.Forms.ListBox)configurator.GetPanel().PluginWinow.Controls[0].Controls[1];
             list.SelectedIndex = 0;
             Assert.IsTrue(engine.RunVerb("PhoneConnected", ""));
             Assert.AreEqual("PhoneA", Options.AllSettings.GetParamValue("ConnectedPhone"));

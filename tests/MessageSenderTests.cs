@@ -58,9 +58,9 @@ namespace Tests
         /// </summary>
         private void ChangeSettings(Action<Control.ControlCollection> change)
         {
-            engine.SetPlugin("Configurator");
+            IPlugin configurator = engine.SetPlugin("Configurator").Plugin;
             engine.RunVerb("General", "");
-            change(engine.CurrentPlugin.Plugin.GetPanel().PluginWinow.Controls[0].Controls);
+            change(configurator.GetPanel().PluginWinow.Controls[0].Controls);
             engine.SetPlugin("Messages");
         }
 

@@ -43,11 +43,6 @@ namespace Engine
             get { return handles.Values; }
         }
 
-        public PluginHandle CurrentPlugin
-        {
-            get { return current; }
-        }
-
         /// <summary>
         /// The commands of the current plugin; empty when it has none or no plugin is chosen.
         /// </summary>
