@@ -178,12 +178,6 @@ namespace DevExpress.XtraEditors
             if (Properties.PopupControl != null)
                 Properties.PopupControl.ShowPopup(this);
         }
-
-        public void ClosePopup()
-        {
-            if (Properties.PopupControl != null)
-                Properties.PopupControl.ClosePopup();
-        }
     }
 
     // The panel that a PopupContainerEdit drops down.
@@ -196,12 +190,6 @@ namespace DevExpress.XtraEditors
             if (popup == null)
                 popup = new DropDownHost(this, owner);
             popup.Show();
-        }
-
-        internal void ClosePopup()
-        {
-            if (popup != null)
-                popup.Close();
         }
     }
 
