@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using NUnit.Framework;
 using SharedTypes;
 using Engine;
@@ -89,6 +90,17 @@ namespace Tests
             list.SelectedIndex = 0;
             Assert.IsTrue(engine.RunVerb("PhoneConnected", ""));
             Assert.AreEqual("PhoneA", Options.AllSettings.GetParamValue("ConnectedPhone"));
+        }
+
+        [Test]
+        public void MainWindowShowsTheReasonAConnectFailed()
+        {
+            using (Launcher.MainForm form = new Launcher.MainForm(Launcher.ShieldHelper.CreateShield(), new PluginEngine(new ParamList())))
+            {
+                form.Show();
+                MainWindow.Run(form, "Configurator", "PhoneConnected");
+                StringAssert.Contains("No detected phone to connect", form.Controls.OfType<System.Windows.Forms.StatusStrip>().First().Items[0].Text);
+            }
         }
     }
 }

@@ -135,6 +135,14 @@ namespace Tests
         }
 
         [Test]
+        public void RecipientThatCantBeSentToStopsNoneOfTheOthers()
+        {
+            Send("Zed;+1 555 0999", "Hello all");
+            CollectionAssert.AreEqual(new[] { "+1 555 0999\tHello all" }, Sent);
+            Assert.AreEqual((int)MessageRecord.MessageStateEnum.eMessageFailed, ((MessageRecord)History[0]).StatusID);
+        }
+
+        [Test]
         public void EmptyMessageOrNoRecipientIsRefused()
         {
             Send("Alice", "");
@@ -169,6 +177,23 @@ namespace Tests
             Find<Control>("m_memoText").Text = "Hello";
             StringAssert.Contains("150", Counter);
             Assert.AreEqual(155, ((TextBox)Find<Control>("m_memoText")).MaxLength);
+
+            // The signature's text alone changes: the open thread counts it too.
+            ChangeSettings(page => page[1].Text = " Jane Doe");
+            StringAssert.Contains("146", Counter);
+        }
+
+        [Test]
+        public void EverySmileyShowsInItsDropDown()
+        {
+            Control smileys = window.Controls.Find("m_smileyControl", true)[0].Controls[0];
+            Find<Button>("m_buttonSmiley").PerformClick();
+            Pump();
+            Assert.AreEqual(18, smileys.Controls.Count);
+            foreach (Control smiley in smileys.Controls)
+            {
+                Assert.IsTrue(smileys.ClientRectangle.Contains(smiley.Bounds), smiley.Bounds.ToString());
+            }
         }
 
         [Test]
@@ -249,6 +274,8 @@ namespace Tests
             Pump();
             Assert.AreEqual(0, window.Controls.Find("messageMemoEdit", true).Length);
             Assert.IsTrue(((MessageRecord)History[0]).IsNote);
+            // The page shown now keeps its title.
+            Assert.AreEqual("New thread 1", MainWindow.All(window).OfType<DevExpress.XtraTab.XtraTabControl>().First().SelectedTabPage.Text);
         }
 
         [Test]
@@ -257,6 +284,28 @@ namespace Tests
             Send("Alice", "Hello Alice");
             window.Dispose();
             engine.SaveConfigs();
+
+            Start();
+            OpenMessages();
+            Assert.AreEqual("Alice", Find<Control>("m_ACCControl").Text);
+        }
+
+        [Test]
+        public void OpenThreadsAreKeptWhenAnotherPluginIsOnScreenAtExit()
+        {
+            PluginEngine hosted = new PluginEngine(new ParamList());
+            using (Launcher.MainForm form = new Launcher.MainForm(Launcher.ShieldHelper.CreateShield(), hosted))
+            {
+                form.Show();
+                MainWindow.Run(form, "Messages", "Default");
+                Pump();
+                Control recipientBox = form.Controls.Find("m_ACCControl", true)[0];
+                recipientBox.Focus();
+                recipientBox.Text = "Alice";
+                MainWindow.Run(form, "Configurator", null);
+                form.Close();
+            }
+            hosted.SaveConfigs();
 
             Start();
             OpenMessages();

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using NUnit.Framework;
 
 namespace Tests
@@ -29,6 +30,27 @@ namespace Tests
         public void SetStatus(SharedTypes.StatusTypes status, string statusText, SharedTypes.ILongOpCancel cancelConnection)
         {
             Texts.Add(status + ": " + statusText);
+        }
+    }
+
+    /// <summary>
+    /// Uses the main window as a user does: chooses a plugin in its list and clicks a command.
+    /// </summary>
+    public static class MainWindow
+    {
+        public static void Run(System.Windows.Forms.Form form, string plugin, string command)
+        {
+            System.Windows.Forms.ListView list = form.Controls.OfType<System.Windows.Forms.ListView>().First();
+            list.Items.Cast<System.Windows.Forms.ListViewItem>().First(i => i.Text == plugin).Selected = true;
+            if (command != null)
+            {
+                All(form).OfType<System.Windows.Forms.Button>().First(b => b.Text == command).PerformClick();
+            }
+        }
+
+        public static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> All(System.Windows.Forms.Control parent)
+        {
+            return parent.Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
     }
 }

@@ -242,7 +242,7 @@ namespace DevExpress.XtraEditors
         private readonly Control content;
         private readonly Control owner;
         private readonly ToolStripControlHost host;
-        private readonly ToolStripDropDown dropDown = new ToolStripDropDown();
+        private readonly ToolStripDropDown dropDown = new ClosingDropDown();
 
         public DropDownHost(Control content, Control owner)
         {
@@ -267,6 +267,17 @@ namespace DevExpress.XtraEditors
         public void Close()
         {
             dropDown.Close();
+        }
+
+        // Under Mono a drop-down closed by code keeps the keyboard until the next click; the
+        // item-click handling hands it back to the window.
+        private sealed class ClosingDropDown : ToolStripDropDown
+        {
+            protected override void OnClosed(ToolStripDropDownClosedEventArgs e)
+            {
+                base.OnClosed(e);
+                OnItemClicked(new ToolStripItemClickedEventArgs(null));
+            }
         }
     }
 }

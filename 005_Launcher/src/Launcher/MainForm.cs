@@ -21,6 +21,8 @@ namespace Launcher
         private readonly Panel pluginHost = new Panel();
         private readonly ToolStripStatusLabel statusLabel = new ToolStripStatusLabel();
         private readonly ToolStripStatusLabel licenceLabel = new ToolStripStatusLabel();
+        // Whether a status text was shown since the last command started: its own reason stays.
+        private bool statusSet;
 
         public MainForm(IShield shield, PluginEngine engine)
         {
@@ -73,6 +75,22 @@ namespace Launcher
             base.OnLoad(e);
             engine.EngineInitilized += OnEngineInitilized;
             engine.InitializeEngine(this);
+        }
+
+        /// <summary>
+        /// Disposes every plugin's panel, shown or not, so what their windows keep at their end
+        /// reaches the configs before they are saved.
+        /// </summary>
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            foreach (PluginHandle handle in engine.Plugins)
+            {
+                if (handle.Plugin != null)
+                {
+                    handle.Plugin.GetPanel().PluginWinow.Dispose();
+                }
+            }
+            base.OnFormClosed(e);
         }
 
         /// <summary>
@@ -165,7 +183,8 @@ namespace Launcher
                 button.AutoSize = true;
                 button.Click += delegate
                 {
-                    if (!engine.RunVerb(verb.CommandID, verb.Param))
+                    statusSet = false;
+                    if (!engine.RunVerb(verb.CommandID, verb.Param) && !statusSet)
                     {
                         SetStatus(StatusTypes.StatysTypesWarning, verb.CommandID + " failed", null);
                     }
@@ -190,6 +209,7 @@ namespace Launcher
             else
             {
                 statusLabel.Text = statusText;
+                statusSet = true;
             }
         }
 

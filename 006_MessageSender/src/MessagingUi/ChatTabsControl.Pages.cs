@@ -77,6 +77,8 @@ namespace MessagingUi
 			NoteEditorControl note = new NoteEditorControl(NoteTitle);
 			note.SetProcessor(this.view);
 			note.ContentChanged += new System.EventHandler(this.OnChatTitleChanged);
+			// once its page is gone, the note's last text change must not rename the selected page
+			note.Disposed += delegate { note.ContentChanged -= new System.EventHandler(this.OnChatTitleChanged); };
 
 			this.AddPage(NoteTitle, note, true);
 		}

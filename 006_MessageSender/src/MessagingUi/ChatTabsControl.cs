@@ -308,6 +308,7 @@ namespace MessagingUi
 			if (parameterName == StringHelper.DecodeBase64String("UgBVAEMAbwBuAHQAYQBjAHQATQBhAHgA")
 				|| parameterName == StringHelper.DecodeBase64String("UwBwAGwAaQB0AFMATQBTAA==")
 				|| parameterName == Const.CloseCommand
+				|| parameterName == PhoneMessaging.SmsProcessor.SignatureKey
 				|| parameterName == StringHelper.DecodeBase64String("VQBzAGUAUwBpAGcAbgBhAHQAdQByAGUA"))
 			{
 				// refresh all optional controls

@@ -27,7 +27,7 @@ namespace PhoneMessaging
         private static readonly string SplitSmsKey = StringHelper.DecodeBase64String("UwBwAGwAaQB0AFMATQBTAA==");
         private static readonly string UseSignatureKey = StringHelper.DecodeBase64String("VQBzAGUAUwBpAGcAbgBhAHQAdQByAGUA");
         private static readonly string RUContactMaxKey = StringHelper.DecodeBase64String("UgBVAEMAbwBuAHQAYQBjAHQATQBhAHgA");
-        private const string SignatureKey = "Signature";
+        internal const string SignatureKey = "Signature";
         private const string RememberThreadKey = "RememberThread";
         private const string PhonesFolderKey = "PhonesFolder";
         private const string ConnectedPhoneKey = "ConnectedPhone";
@@ -213,7 +213,7 @@ namespace PhoneMessaging
             {
                 foreach (string part in SplitMessage(text))
                 {
-                    sent = sent && phone.SendSms(number, part);
+                    sent = phone != null && phone.SendSms(number, part) && sent;
                 }
             }
             SetStatus(sent ? StatusTypes.StatusTypesInfo : StatusTypes.StatysTypesError,

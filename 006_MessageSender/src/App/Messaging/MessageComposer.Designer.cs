@@ -245,12 +245,14 @@ namespace App.Messaging
 			//
 			// PopupHost: the smileys, dropped down by the smiley button
 			//
+			// its own font keeps it from scaling again in the drop-down; the drop-down takes its scaled size
+			m_smileyControl.Font = Font;
 			m_smileyControl.Dock = DockStyle.Fill;
 			m_smileyControl.Name = "m_smileyControl";
 			m_smileyControl.SmileySelected += new MethodInvoker(InsertSmiley);
+			PopupHost.Size = m_smileyControl.Size;
 			PopupHost.Controls.Add(m_smileyControl);
 			PopupHost.Name = "PopupHost";
-			PopupHost.Size = new Size(220, 100);
 			PopupHost.Visible = false;
 			//
 			// bar dock controls
