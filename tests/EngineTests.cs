@@ -67,16 +67,16 @@ namespace Tests
         [Test]
         public void MissingPluginAssemblyIsReportedAndTheOthersStillLoad()
         {
-            string file = System.IO.Path.GetRandomFileName() + ".xml";
-            System.IO.File.WriteAllText(FileUtils.GetExePath(file),
+            // The shipped configuration is replaced for this start only.
+            string file = FileUtils.GetExePath("Plugins.xml");
+            string shipped = System.IO.File.ReadAllText(file);
+            System.IO.File.WriteAllText(file,
                 "<Plugins><Plugin name='Gone' factory='Gone.Factory' className='' assembly='Gone.dll' description='' largeImage='' smallImage='' />" +
                 "<Plugin name='Off' factory='AddressBook.Factory' className='' assembly='AddressBook.dll' description='' largeImage='' smallImage='' disabled='True' />" +
                 "<Plugin name='AddressBook' factory='AddressBook.Factory' className='' assembly='AddressBook.dll' description='' largeImage='' smallImage=''><Command id='Default' param='' /></Plugin></Plugins>");
             try
             {
-                ParamList parameters = new ParamList();
-                parameters.AddParam("PluginConfigFile", file);
-                PluginEngine engine = new PluginEngine(parameters);
+                PluginEngine engine = new PluginEngine(new ParamList());
                 StatusRecorder status = new StatusRecorder();
                 engine.InitializeEngine(status);
 
@@ -88,7 +88,7 @@ namespace Tests
             }
             finally
             {
-                System.IO.File.Delete(FileUtils.GetExePath(file));
+                System.IO.File.WriteAllText(file, shipped);
             }
         }
     }

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using NUnit.Framework;
 
 namespace Tests
@@ -38,19 +40,19 @@ namespace Tests
     /// </summary>
     public static class MainWindow
     {
-        public static void Run(System.Windows.Forms.Form form, string plugin, string command)
+        public static void Run(Form form, string plugin, string command)
         {
-            System.Windows.Forms.ListView list = form.Controls.OfType<System.Windows.Forms.ListView>().First();
-            list.Items.Cast<System.Windows.Forms.ListViewItem>().First(i => i.Text == plugin).Selected = true;
+            ListView list = form.Controls.OfType<ListView>().First();
+            list.Items.Cast<ListViewItem>().First(i => i.Text == plugin).Selected = true;
             if (command != null)
             {
-                All(form).OfType<System.Windows.Forms.Button>().First(b => b.Text == command).PerformClick();
+                All(form).OfType<Button>().First(b => b.Text == command).PerformClick();
             }
         }
 
-        public static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> All(System.Windows.Forms.Control parent)
+        public static IEnumerable<Control> All(Control parent)
         {
-            return parent.Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
     }
 }

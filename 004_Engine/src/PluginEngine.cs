@@ -16,13 +16,10 @@ namespace Engine
         #region Constructors
 
         /// <summary>
-        /// Creates the engine. The parameter "PluginConfigFile" may name another configuration
-        /// file than Plugins.xml beside the exe.
+        /// Creates the engine; it loads the plugins named in Plugins.xml beside the exe.
         /// </summary>
         public PluginEngine(ParamList parameters)
         {
-            object configFile = parameters.GetParamValue("PluginConfigFile");
-            this.configFile = configFile != null ? configFile.ToString() : "Plugins.xml";
         }
 
         #endregion
@@ -69,7 +66,7 @@ namespace Engine
             this.statusConnector = statusConnector;
 
             XmlDocument document = new XmlDocument();
-            document.Load(FileUtils.GetExePath(configFile));
+            document.Load(FileUtils.GetExePath(ConfigFile));
 
             IPluginConfig masterConfig = null;
             foreach (XmlElement element in document.DocumentElement.SelectNodes("Plugin"))
@@ -189,7 +186,7 @@ namespace Engine
 
         #region Fields
 
-        private readonly string configFile;
+        private const string ConfigFile = "Plugins.xml";
         private readonly Dictionary<string, PluginHandle> handles = new Dictionary<string, PluginHandle>();
         private PluginHandle current;
         private IStatusConnectionPoint statusConnector;
