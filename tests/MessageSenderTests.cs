@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using NUnit.Framework;
 using SharedTypes;
@@ -231,6 +232,13 @@ namespace Tests
             Start();
             OpenMessages();
             Assert.AreEqual(0, History.Count);
+
+            // Saved while it can't be read, the history is kept for the right password.
+            engine.SaveConfigs();
+            File.WriteAllText(configFile, File.ReadAllText(configFile).Replace("\"wrong\"", "\"secret\""));
+            Start();
+            OpenMessages();
+            Assert.AreEqual("Hello Alice", ((MessageRecord)History[0]).Message);
         }
 
         [Test]
@@ -249,6 +257,23 @@ namespace Tests
             Assert.AreEqual("Bob", record.Addressees);
             Assert.AreEqual((int)MessageRecord.MessageStateEnum.eMessageRecieved, record.StatusID);
             Assert.IsTrue(window.Controls.Find("m_memoText", true).Length == 2);
+
+            // A second message before Bob's thread is read: reading it stops the tab's flashing.
+            File.WriteAllText(Path.Combine(phone, "inbox", "2.txt"), "+1 555 0102\nAre you there?");
+            end = DateTime.Now.AddSeconds(3);
+            while (History.Count == 2 && DateTime.Now < end)
+            {
+                Application.DoEvents();
+            }
+            Control tabs = Find<Control>("m_memoText");
+            while (!(tabs is DevExpress.XtraTab.XtraTabControl))
+            {
+                tabs = tabs.Parent;
+            }
+            ((DevExpress.XtraTab.XtraTabControl)tabs).SelectedTabPage = ((DevExpress.XtraTab.XtraTabControl)tabs).TabPages[1];
+            Pump();
+            Timer flash = (Timer)tabs.Parent.GetType().GetField("flashTimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tabs.Parent);
+            Assert.IsFalse(flash.Enabled);
         }
 
         [Test]

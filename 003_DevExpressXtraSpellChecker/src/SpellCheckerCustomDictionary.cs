@@ -51,10 +51,10 @@ namespace DevExpress.XtraSpellChecker
 			}
 			finally 
 			{
-				// Runs even if adding a word throws, so the words added so far are written out.
+				// Runs even if adding a word throws, so the words added so far are sorted and written out.
+				EndUpdate();
 				Save();
 				FillAlphabet();
-				EndUpdate();
 			}
 		}
 

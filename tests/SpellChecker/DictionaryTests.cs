@@ -135,16 +135,31 @@ namespace Tests
 			SpellCheckerDictionary second = new SpellCheckerDictionary(Write("b.dic", Encoding.UTF8, "beta"), English);
 			checker.Dictionaries.Add(first);
 			checker.Dictionaries.Add(second);
+			AssertLoaderSignals(checker, "the loader never signalled");
+			Assert.IsTrue(first.Loaded && second.Loaded);
+			Assert.IsTrue(first.FindWord("alpha") && second.FindWord("beta"));
+
+			// A dictionary whose file is held open by another writer fails to load; the loader
+			// still finishes and the dictionary stays not loaded.
+			SpellCheckerDictionary busy = new SpellCheckerDictionary(Write("c.dic", Encoding.UTF8, "gamma"), English);
+			checker.Dictionaries.Add(busy);
+			using (File.Open(busy.DictionaryPath, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+			{
+				AssertLoaderSignals(checker, "a failed load stopped the loader");
+			}
+			Assert.IsFalse(busy.Loaded);
+		}
+
+		static void AssertLoaderSignals(SpellChecker checker, string message)
+		{
 			using (ManualResetEvent loaded = new ManualResetEvent(false))
 			{
 				DictionariesLoader loader = new DictionariesLoader(checker);
 				loader.AllDictionariesLoaded += delegate { loaded.Set(); };
 				loader.Load();
-				Assert.IsTrue(loaded.WaitOne(10000), "the loader never signalled");
+				Assert.IsTrue(loaded.WaitOne(10000), message);
 				Assert.IsFalse(loader.IsLoading);
 			}
-			Assert.IsTrue(first.Loaded && second.Loaded);
-			Assert.IsTrue(first.FindWord("alpha") && second.FindWord("beta"));
 		}
 	}
 }

@@ -51,7 +51,14 @@ namespace DevExpress.XtraSpellChecker.Native {
 		protected virtual object DoInternalBackgroundWork() {
 			if (isDisposing) return null;
 			isWorking = true;
-			object result = DoBackgroundWorkCore();
+			object result = null;
+			try {
+				result = DoBackgroundWorkCore();
+			}
+			catch (Exception) {
+				// A failed unit of work still ends in the callback. An abort is raised again here
+				// and skips it.
+			}
 			// The callback runs on the worker thread, so handlers that touch controls must marshal
 			// to the UI thread.
 			OnCallBack();
@@ -141,11 +148,15 @@ namespace DevExpress.XtraSpellChecker.Native {
 				((ThreadHelperBase)DictionaryLoadersPool[i]).DoWork();
 		}
 		public virtual void TerminateLoading() {
-			lock (DictionaryLoadersPool.SyncRoot) {
-				for (int i = 0; i < DictionaryLoadersPool.Count; i++) {
-					((ThreadHelperBase)DictionaryLoadersPool[i]).TerminateWork();
-					((ThreadHelperBase)DictionaryLoadersPool[i]).Dispose();
-				}
+			// The same lock as DictionaryLoaded. The helpers are stopped outside it, because a
+			// worker waiting for it in its callback could not end.
+			ArrayList helpers;
+			lock (DictionaryLoadersPool) {
+				helpers = new ArrayList(DictionaryLoadersPool);
+			}
+			for (int i = 0; i < helpers.Count; i++) {
+				((ThreadHelperBase)helpers[i]).TerminateWork();
+				((ThreadHelperBase)helpers[i]).Dispose();
 			}
 		}
 		/// <summary>
@@ -240,18 +251,25 @@ namespace DevExpress.XtraSpellChecker.Native {
 		}
 		#region Loading\saving
 		public void Load() {
-			// Reset so that every Load starts counting from zero.
-			loadCount = 0;
-			LoadDictionariesCollection(SpellChecker.Dictionaries);
-			if (SpellChecker.UseSharedDictionaries)
-				LoadDictionariesCollection(SharedDictionaryStorage.SharedDictionaries);
+			// Held until both collections are counted, so one that finishes first cannot bring the
+			// count to zero early.
+			lock (this) {
+				// Reset so that every Load starts counting from zero.
+				loadCount = 0;
+				LoadDictionariesCollection(SpellChecker.Dictionaries);
+				if (SpellChecker.UseSharedDictionaries)
+					LoadDictionariesCollection(SharedDictionaryStorage.SharedDictionaries);
+			}
 		}
 		protected virtual void OnAllDictionariesLoaded(object sender, System.EventArgs e) {
-			--loadCount;
+			bool done;
+			lock (this) {
+				done = --loadCount == 0;
+			}
 			DictionariesCollectionLoader loader = sender as DictionariesCollectionLoader;
 			loader.AllDictionariesLoaded -= new EventHandler(OnAllDictionariesLoaded);
 			loader.Dispose();
-			if (loadCount == 0)
+			if (done)
 				OnAllDictionariesLoaded();
 		}
 		#endregion

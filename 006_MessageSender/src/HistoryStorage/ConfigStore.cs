@@ -18,6 +18,8 @@ namespace HistoryStorage
 		private static Logger logger = LogManager.GetCurrentClassLogger();
 
 		private MessageHistory messageHistory = null;
+		// Set when the stored history could not be decrypted: it is then left as it is on disk.
+		private bool isHistoryUndecrypted = false;
 
 		private List<string> recentContacts = new List<string>();
 		private List<XmlChatDescriptor> favoriteContacts = new List<XmlChatDescriptor>();
@@ -42,6 +44,9 @@ namespace HistoryStorage
 		{
 			if (false == base.Serialize(cacheConfPathname))
 				return false;
+
+			if (this.isHistoryUndecrypted)
+				return true;
 
 			string historyFileName = GetHistoryFilePath(cacheConfPathname);
 			string encryptedHistoryFileName = historyFileName + StringHelper.DecodeBase64String("LgBwAHIAbwB0AGUAYwB0AGUAZAA=");
@@ -113,10 +118,12 @@ namespace HistoryStorage
 					catch(CryptoHelpException eh)
 					{
 						logger.Error(@"", eh.Message);
+						this.isHistoryUndecrypted = true;
 					}
 					catch(Exception e)
 					{
 						logger.Error(StringHelper.DecodeBase64String("VQBuAGsAbgBvAHcAbgAgAGUAeABjAGUAcAB0AGkAbwBuACAAZAB1AHIAaQBuAGcAIABtAGUAcwBzAGEAZwBlACAAZABlAGMAcgB5AHAAdABpAG8AbgA6ACAAewAwAH0A"), e.Message);
+						this.isHistoryUndecrypted = true;
 					}
 				}
 				else

@@ -236,7 +236,7 @@ namespace MessagingUi
 					
 					if (messagePhoneList.Contains(phone))
 					{
-						if (tabControl.SelectedTabPage != page)
+						if (tabControl.SelectedTabPage != page && !flashingPages.Contains(page))
 						{
 							flashingPages.Add(page);
 	

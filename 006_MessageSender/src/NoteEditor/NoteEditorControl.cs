@@ -35,6 +35,8 @@ using ProcessorSettings;
         private LabelControl labelControlSMSCount;
         private SimpleButton simpleButtonClearUp;
         private Font _defaultMessageFont;
+        // The italic font of a note being sent; DataReceived disposes it.
+        private Font _lockedMessageFont;
         private EventHandler _textChanged;
         string _initialTabID;
 
@@ -227,7 +229,8 @@ using ProcessorSettings;
         {
             ResetMessageTextManuel(false);
             _defaultMessageFont = messageMemoEdit.Font;
-            messageMemoEdit.Font = new Font(_defaultMessageFont, FontStyle.Italic);
+            _lockedMessageFont = new Font(_defaultMessageFont, FontStyle.Italic);
+            messageMemoEdit.Font = _lockedMessageFont;
         }
 
         void DataReceived(bool success)
@@ -238,6 +241,9 @@ using ProcessorSettings;
                 messageMemoEdit.Text = string.Empty;
 
             messageMemoEdit.Font = _defaultMessageFont;
+            if (_lockedMessageFont != null)
+                _lockedMessageFont.Dispose();
+            _lockedMessageFont = null;
             SetFocus();
         }
 
