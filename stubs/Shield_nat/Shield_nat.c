@@ -1,5 +1,5 @@
 /*
- * Stand-in for the protection runtime's native library "Shield_nat" that 008_Shield loads with
+ * Stand-in for the protection runtime's native library "Shield_nat" that Shield loads with
  * DllImport. It exports LoadNativeLibrary and loads no licence: the licence state keeps its
  * defaults, so the program runs unregistered and every registration is refused.
  */
