@@ -7,7 +7,6 @@ internal class StringDecoder
     internal static string DecodeBase64Text(string str)
     {
         byte[] bytes = Convert.FromBase64String(str);
-        string str2 = Encoding.Unicode.GetString(bytes, 0, bytes.Length);
-        return str2;
+        return Encoding.Unicode.GetString(bytes, 0, bytes.Length);
     }
 }

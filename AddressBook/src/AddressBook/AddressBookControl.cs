@@ -35,8 +35,7 @@ namespace AddressBook
             base.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             base.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Name = StringDecoder.DecodeBase64Text("QQBkAGQAcgBlAHMAcwBCAG8AbwBrAEMAbwBuAHQAcgBvAGwA");
-            System.Drawing.Size size = new System.Drawing.Size(214, 186);
-            base.Size = size;
+            base.Size = new System.Drawing.Size(214, 186);
             base.ResumeLayout(false);
         }
 

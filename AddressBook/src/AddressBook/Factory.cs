@@ -14,8 +14,7 @@ namespace AddressBook
 
 		public object GetClassInstance(string className)
 		{
-			string message = StringDecoder.DecodeBase64Text("UABsAHUAZwBpAG4AIABmAGEAYwB0AG8AcgB5ACAAaQBzACAAcgBlAHEAdQBlAHMAdABlAGQAIAB0AG8AIABjAHIAZQBhAHQAZQAgAGEAbgAgAGkAbgBzAHQAYQBuAGMAZQAgAG8AZgAgAHsAMAB9AA==");
-			logger.Info(message, className);
+			logger.Info(StringDecoder.DecodeBase64Text("UABsAHUAZwBpAG4AIABmAGEAYwB0AG8AcgB5ACAAaQBzACAAcgBlAHEAdQBlAHMAdABlAGQAIAB0AG8AIABjAHIAZQBhAHQAZQAgAGEAbgAgAGkAbgBzAHQAYQBuAGMAZQAgAG8AZgAgAHsAMAB9AA=="), className);
 			return new AddressBookPlugin();
 		}
 	}

@@ -17,8 +17,7 @@ namespace Plugin
 
 		public override string GetID()
 		{
-			string id = StringDecoder.DecodeBase64Text("MgAzAGsAZgBsAHcALQA1ADYALgAuAGUANwA3ADMAeAB4AHEAMwA=");
-			return id;
+			return StringDecoder.DecodeBase64Text("MgAzAGsAZgBsAHcALQA1ADYALgAuAGUANwA3ADMAeAB4AHEAMwA=");
 		}
 	}
 

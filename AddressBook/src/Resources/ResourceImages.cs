@@ -22,8 +22,7 @@ namespace Resources
 		[SpecialName]
 		internal static Bitmap FirstBitmap()
 		{
-			object obj2 = ResourceManager.GetObject(StringDecoder.DecodeBase64Text(""), resourceCulture);
-			return (Bitmap)obj2;
+			return (Bitmap)ResourceManager.GetObject(StringDecoder.DecodeBase64Text(""), resourceCulture);
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
@@ -31,11 +30,9 @@ namespace Resources
 		{
 			get
 			{
-                ResourceManager manager = resourceManager;
-                if (object.ReferenceEquals(manager, null))
+                if (object.ReferenceEquals(resourceManager, null))
                 {
-                    ResourceManager manager2 = new ResourceManager("", typeof(ResourceImages).Assembly);
-                    resourceManager = manager2;
+                    resourceManager = new ResourceManager("", typeof(ResourceImages).Assembly);
                 }
                 return resourceManager;
 			}
@@ -57,15 +54,13 @@ namespace Resources
 		[SpecialName]
 		internal static Bitmap SecondBitmap()
 		{
-			object obj2 = ResourceManager.GetObject(StringDecoder.DecodeBase64Text("YwBvAG4AdABhAGMAdABfAGUAZABpAHQAXwAyADQA"), resourceCulture);
-			return (Bitmap)obj2;
+			return (Bitmap)ResourceManager.GetObject(StringDecoder.DecodeBase64Text("YwBvAG4AdABhAGMAdABfAGUAZABpAHQAXwAyADQA"), resourceCulture);
 		}
 
 		[SpecialName]
 		internal static Bitmap ThirdBitmap()
 		{
-			object obj2 = ResourceManager.GetObject(StringDecoder.DecodeBase64Text(""), resourceCulture);
-			return (Bitmap)obj2;
+			return (Bitmap)ResourceManager.GetObject(StringDecoder.DecodeBase64Text(""), resourceCulture);
 		}
 	}
 }
