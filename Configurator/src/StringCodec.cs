@@ -8,8 +8,7 @@ internal class StringCodec
     internal static string DecodeBase64(string value)
     {
         byte[] bytes = ToBytesFromBase64(value);
-        string text = (string)GetEncodedString(Encoding.Unicode, bytes, 0, bytes.Length);
-        return text;
+        return (string)GetEncodedString(Encoding.Unicode, bytes, 0, bytes.Length);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
