@@ -7,7 +7,6 @@ using System.Text;
 			static internal string DecodeBase64Text(String s)
 			{
 				byte[] decbuff = Convert.FromBase64String(s);
-				string res = Encoding.Unicode.GetString(decbuff,0, decbuff.Length);
-				return res;
+				return Encoding.Unicode.GetString(decbuff,0, decbuff.Length);
 			}
     }

@@ -49,7 +49,7 @@ namespace Launcher
             m_uut = new PluginEngine(new ParamList());
 
             m_uut.EngineInitilized +=OnEngineInitilized;
-            bool initDone = m_uut.InitializeEngine(this);
+            m_uut.InitializeEngine(this);
 
             int timeout = 0;
             while (!m_EngineInitilized)
