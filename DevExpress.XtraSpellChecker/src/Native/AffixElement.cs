@@ -103,13 +103,13 @@ namespace DevExpress.XtraSpellChecker.Native
     /// form, so a word can yield several forms.
     /// </summary>
     public virtual void Combine(string word, CultureInfo culture, StringCollection list) {
-      string tmp = Combine(this, word, culture);
-      if(tmp != string.Empty)
-        list.Add(tmp);
+      string form = Combine(this, word, culture);
+      if(form != string.Empty)
+        list.Add(form);
       for(int i = 0; i < Additions.Count; i++) {
-        tmp = Combine(Additions[i], word, culture);
-        if(tmp != string.Empty)
-          list.Add(tmp);
+        form = Combine(Additions[i], word, culture);
+        if(form != string.Empty)
+          list.Add(form);
       }
     }
     /// <summary>
@@ -127,14 +127,14 @@ namespace DevExpress.XtraSpellChecker.Native
     /// </summary>
     protected virtual void Prepare() {
       for(int i = 0; i < GoodChars.Count; i++) {
-        AffixCharInfo tmp = (AffixCharInfo)GoodChars[i];
-        if(tmp.Rank > MaxGoodRank)
-          MaxGoodRank = tmp.Rank;
+        AffixCharInfo info = (AffixCharInfo)GoodChars[i];
+        if(info.Rank > MaxGoodRank)
+          MaxGoodRank = info.Rank;
       }
       for(int i = 0; i < WrongChars.Count; i++) {
-        AffixCharInfo tmp = (AffixCharInfo)WrongChars[i];
-        if(tmp.Rank > MaxWrongRank)
-          MaxWrongRank = tmp.Rank;
+        AffixCharInfo info = (AffixCharInfo)WrongChars[i];
+        if(info.Rank > MaxWrongRank)
+          MaxWrongRank = info.Rank;
       }
       goodCharsLists = new List<char>[MaxGoodRank + 1];
       wrongCharsLists = new List<char>[MaxWrongRank + 1];

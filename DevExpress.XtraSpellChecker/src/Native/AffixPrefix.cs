@@ -33,14 +33,14 @@ namespace DevExpress.XtraSpellChecker.Native
       if(IsPrepared) return;
       base.Prepare();
       for(int i = 0; i < GoodChars.Count; i++) {
-        AffixCharInfo tmp = (AffixCharInfo)GoodChars[i];
-        if(GoodCharsLists[tmp.Rank] == null) GoodCharsLists[tmp.Rank] = new List<char>();
-        GoodCharsLists[tmp.Rank].AddRange(tmp.Chars);
+        AffixCharInfo info = (AffixCharInfo)GoodChars[i];
+        if(GoodCharsLists[info.Rank] == null) GoodCharsLists[info.Rank] = new List<char>();
+        GoodCharsLists[info.Rank].AddRange(info.Chars);
       }
       for(int i = 0; i < WrongChars.Count; i++) {
-        AffixCharInfo tmp = (AffixCharInfo)WrongChars[i];
-        if(WrongCharsLists[tmp.Rank] == null) WrongCharsLists[tmp.Rank] = new List<char>();
-        WrongCharsLists[tmp.Rank].AddRange(tmp.Chars);
+        AffixCharInfo info = (AffixCharInfo)WrongChars[i];
+        if(WrongCharsLists[info.Rank] == null) WrongCharsLists[info.Rank] = new List<char>();
+        WrongCharsLists[info.Rank].AddRange(info.Chars);
       }
     }
     /// <summary>

@@ -38,14 +38,14 @@ namespace DevExpress.XtraSpellChecker.Native
       if(IsPrepared) return;
       base.Prepare();
       for(int i = 0; i < GoodChars.Count; i++) {
-        AffixCharInfo tmp = (AffixCharInfo)GoodChars[i];
-        if(GoodCharsLists[tmp.Rank] == null) GoodCharsLists[tmp.Rank] = new List<char>();
-        GoodCharsLists[tmp.Rank].AddRange(tmp.Chars);
+        AffixCharInfo info = (AffixCharInfo)GoodChars[i];
+        if(GoodCharsLists[info.Rank] == null) GoodCharsLists[info.Rank] = new List<char>();
+        GoodCharsLists[info.Rank].AddRange(info.Chars);
       }
       for(int i = 0; i < WrongChars.Count; i++) {
-        AffixCharInfo tmp = (AffixCharInfo)WrongChars[i];
-        if(WrongCharsLists[tmp.Rank] == null) WrongCharsLists[tmp.Rank] = new List<char>();
-        WrongCharsLists[tmp.Rank].AddRange(tmp.Chars);
+        AffixCharInfo info = (AffixCharInfo)WrongChars[i];
+        if(WrongCharsLists[info.Rank] == null) WrongCharsLists[info.Rank] = new List<char>();
+        WrongCharsLists[info.Rank].AddRange(info.Chars);
       }
     }
     /// <summary>
@@ -68,13 +68,13 @@ namespace DevExpress.XtraSpellChecker.Native
       return result;
     }
     public override void Combine(string word, CultureInfo culture, StringCollection list) {
-      string tmp = Combine(this, word, culture);
-      if(tmp != string.Empty)
-        list.Add(tmp);
+      string form = Combine(this, word, culture);
+      if(form != string.Empty)
+        list.Add(form);
       for(int i = 0; i < Additions.Count; i++) {
-        tmp = Combine(Additions[i], word, culture);
-        if(tmp != string.Empty)
-          list.Add(tmp);
+        form = Combine(Additions[i], word, culture);
+        if(form != string.Empty)
+          list.Add(form);
       }
     }
     /// <summary>
