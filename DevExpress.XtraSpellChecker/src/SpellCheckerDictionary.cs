@@ -28,9 +28,9 @@ namespace DevExpress.XtraSpellChecker
 					// Earlier words are dropped only once the file has opened.
 					Clear();
 					fLoaded = false;
-					string strWord = string.Empty;
-					while ((strWord = reader.ReadLine()) != null) {
-						AddWordCore(strWord);
+					string word = string.Empty;
+					while ((word = reader.ReadLine()) != null) {
+						AddWordCore(word);
 					}
 					reader.Close();
 				}

@@ -10,7 +10,7 @@ namespace DevExpress.XtraSpellChecker.Algorithms {
 	public abstract class OperationBase {
 		StringBuilder input;
 		DictionaryHelper helper;
-		ArrayList bList;
+		ArrayList badList;
 		string inputString, loweredInputString;
 		char[] separator;
 		/// <summary>
@@ -20,7 +20,7 @@ namespace DevExpress.XtraSpellChecker.Algorithms {
 		public OperationBase(StringBuilder input, DictionaryHelper helper) {
 			this.input = input;
 			this.helper = helper;
-			bList = new ArrayList();
+			badList = new ArrayList();
 			inputString = input.ToString();
 			loweredInputString = InputString.ToLower(Culture);
 			separator = new char[] { ' ', '\t', '\n', '\r', '-' };
@@ -28,15 +28,15 @@ namespace DevExpress.XtraSpellChecker.Algorithms {
 		protected StringBuilder Input { get { return input; } }
 		public DictionaryHelper Helper { get { return helper; } }
 		public string InputString { get { return inputString; } }
-		protected ArrayList BadList { get { return bList; } }
+		protected ArrayList BadList { get { return badList; } }
 		protected string LoweredInputString { get { return loweredInputString; } }
 		protected internal virtual void Reset() {
 			input = new StringBuilder(inputString, inputString.Length + 1);
 		}
-		protected virtual bool NeedAddSuggestion(string suggestion, int distance, int MaxDistance) {
+		protected virtual bool NeedAddSuggestion(string suggestion, int distance, int maxDistance) {
 			// Only dictionary misses are cached in BadList; distance rejections are rechecked each
 			// time.
-			if(distance > MaxDistance || BadList.Contains(suggestion)) return false;
+			if(distance > maxDistance || BadList.Contains(suggestion)) return false;
 			// At most two parts: "a b c" splits into "a" and "b c"; empty parts are ignored.
 			string[] splitted = suggestion.Split(separator, 2);
 			foreach(string s in splitted) {

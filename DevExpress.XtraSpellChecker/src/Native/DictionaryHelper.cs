@@ -72,10 +72,10 @@ namespace DevExpress.XtraSpellChecker.Native
 		{
 			return EmptyAlphabet && alphabet != null;
 		}
-		protected virtual void CreateAlphabet(Alphabet fAlphabet)
+		protected virtual void CreateAlphabet(Alphabet source)
 		{
 			alphabet = new Alphabet();
-			alphabet.AddRange(fAlphabet);
+			alphabet.AddRange(source);
 		}
 		public virtual bool FindWord(string word) 
 		{

@@ -9,7 +9,7 @@ namespace DevExpress.XtraSpellChecker.Native
     /// </summary>
     public class ErrorByWordCache
     {
-        private Hashtable ht = new Hashtable();
+        private Hashtable errors = new Hashtable();
         /// <summary>
         /// The first error stored for a word is kept. Later errors for the same word are ignored
         /// rather than replacing it.
@@ -18,7 +18,7 @@ namespace DevExpress.XtraSpellChecker.Native
         {
             if (!Contains(error))
             {
-                ht.Add(error.WrongWord, error);
+                errors.Add(error.WrongWord, error);
             }
         }
         public virtual bool Contains(SpellCheckErrorBase error)
@@ -27,11 +27,11 @@ namespace DevExpress.XtraSpellChecker.Native
         }
         public virtual bool Contains(string word)
         {
-            return ht.ContainsKey(word);
+            return errors.ContainsKey(word);
         }
         public virtual void Clear()
         {
-            ht.Clear();
+            errors.Clear();
         }
         /// <summary>
         /// Returns null for an unknown word instead of throwing.
@@ -41,12 +41,12 @@ namespace DevExpress.XtraSpellChecker.Native
             get
             {
                 if (!Contains(word)) return null;
-                return ht[word] as SpellCheckErrorBase;
+                return errors[word] as SpellCheckErrorBase;
             }
         }
         public object SyncRoot
         {
-            get { return ht.SyncRoot; }
+            get { return errors.SyncRoot; }
         }
     }
 }

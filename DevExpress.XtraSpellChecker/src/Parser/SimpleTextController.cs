@@ -153,31 +153,31 @@ namespace DevExpress.XtraSpellChecker.Parser
 			if (IsPosIsTheEndOfTheWord(pos)) return GetWordStartPositionWhenPosIsSeparatorInTheEndOfTheWord(pos);
 			IntPosition thisPosition = GetIntPositionInstance(pos);
 			IntPosition finishPosition = GetIntPositionInstance(FinishPosition);
-			int pos1 = thisPosition.ActualIntPosition;
+			int index = thisPosition.ActualIntPosition;
 			// Skips separators forward; if only separators remain, the finish position is
 			// returned.
-			for (; (pos1 < finishPosition.ActualIntPosition) && IsCharIsSeparator(Text[pos1]); pos1++) ;
-			if (pos1 == finishPosition.ActualIntPosition)
+			for (; (index < finishPosition.ActualIntPosition) && IsCharIsSeparator(Text[index]); index++) ;
+			if (index == finishPosition.ActualIntPosition)
 			{
 				return finishPosition;
 			}
-			return new IntPosition(pos1);
+			return new IntPosition(index);
 		}
 		protected virtual Position GetWordStartPositionWhenPosIsSeparatorInTheEndOfTheWord(Position pos) 
 		{
 			IntPosition thisPosition = GetIntPositionInstance(pos);
 			IntPosition startPosition = new IntPosition(0);
-			int pos1 = thisPosition.ActualIntPosition;
+			int index = thisPosition.ActualIntPosition;
 			// Walks back to just after the nearest separator, or stops at offset 0.
-			if (pos1 > 0)
-				while (--pos1 >= startPosition.ActualIntPosition)
-					if (IsCharIsSeparator(Text[pos1]))
+			if (index > 0)
+				while (--index >= startPosition.ActualIntPosition)
+					if (IsCharIsSeparator(Text[index]))
 					{
-						pos1++;
+						index++;
 						break;
 					}
-					else if (pos1 == 0) break;
-			return new IntPosition(pos1);
+					else if (index == 0) break;
+			return new IntPosition(index);
 		}
 		protected override void ReplaceWordCore(Position start, Position finish, string word)
 		{
@@ -226,9 +226,9 @@ namespace DevExpress.XtraSpellChecker.Parser
 		}
 		protected virtual Position GetNextWordStartPosition(Position pos) 
 		{
-			int fLastPos = GetIntPositionInstance(pos).ActualIntPosition;
+			int offset = GetIntPositionInstance(pos).ActualIntPosition;
 			int finish = GetIntPositionInstance(FinishPosition).ActualIntPosition;
-			for (int start = fLastPos; start < finish; start++) 
+			for (int start = offset; start < finish; start++) 
 				if (Char.IsLetterOrDigit(Text[start]))
 					return new IntPosition(start);
 			return FinishPosition;
