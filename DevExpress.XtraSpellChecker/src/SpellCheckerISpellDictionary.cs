@@ -55,8 +55,7 @@ namespace DevExpress.XtraSpellChecker
 			// Both the word file and the affix file must be openable.
 			if (CanOpenFile(DictionaryPath) && CanOpenFile(GrammarPath))
 			{
-				bool result = Decompressor.DecompressDictionary(this);
-				if (result) {
+				if (Decompressor.DecompressDictionary(this)) {
 					SortDictionary();
 					FillAlphabet();
 					fLoaded = true;

@@ -38,8 +38,7 @@ namespace DevExpress.XtraSpellChecker
 			// The alphabet comes from the affix file, not from the loaded words. Only lowercase
 			// letters are kept.
 			Alphabet.Clear();
-			char[] chars = AffixOpenOfficeFileReader.GetAlphabetChars(GrammarPath, Encoding);
-			FillAlphabetCore(chars);
+			FillAlphabetCore(AffixOpenOfficeFileReader.GetAlphabetChars(GrammarPath, Encoding));
 		}
 		protected override void FillAlphabetCore(char[] chars)
 		{

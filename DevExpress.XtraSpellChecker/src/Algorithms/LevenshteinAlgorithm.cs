@@ -6,8 +6,7 @@ namespace DevExpress.XtraSpellChecker.Algorithms {
 		static int InsertCost(string x, int xi) { return 1; }
 		static int SubstitutionCost(string x, int pos1, string y, int pos2, CultureInfo culture) {
 			// Case-insensitive under the given culture, so "A" and "a" cost nothing.
-			int subCost = (Char.ToLower(x[pos1], culture) == Char.ToLower(y[pos2], culture)) ? 0 : 1;
-			return subCost;
+			return (Char.ToLower(x[pos1], culture) == Char.ToLower(y[pos2], culture)) ? 0 : 1;
 		}
 		public static int Min(int x1, int x2, int x3) {
 			return Math.Min(Math.Min(x1, x2), x3);

@@ -105,8 +105,7 @@ namespace DevExpress.XtraSpellChecker.Native
 		/// </summary>
 		protected internal virtual int CalcDistance(string word, string suggestion) 
 		{
-			int value = LevenshteinAlgorithm.CalcDistance(word, suggestion, Culture);
-			return value + IndexByFirstChar(word, suggestion) + IndexByLastChar(word, suggestion);
+			return LevenshteinAlgorithm.CalcDistance(word, suggestion, Culture) + IndexByFirstChar(word, suggestion) + IndexByLastChar(word, suggestion);
 		}
 		protected DoubleMetaphoneAlgorithm DoubleMetaphoneAlgorithm {
 			get {
@@ -133,8 +132,7 @@ namespace DevExpress.XtraSpellChecker.Native
 				List<int> indexes = null;
 				if (dictionary.DoubleMetaphoneIndexes.TryGetValue(key, out indexes)) {
 					for (int i = indexes.Count - 1; i >= 0; i--) {
-						int fIndex = indexes[i];
-						string sugg = dictionary[fIndex];
+						string sugg = dictionary[indexes[i]];
 						// Duplicates and empty entries are skipped; an empty suggestion would make
 						// CalcDistance index past its end.
 						if (!suggestions.Contains(sugg) && (String.Compare(sugg, String.Empty) > 0)) {
@@ -152,8 +150,7 @@ namespace DevExpress.XtraSpellChecker.Native
 			// Without an alphabet there are no letters to build near misses from, so an empty
 			// collection is returned.
 			if (!EmptyAlphabet) {
-				NearMissStrategy strategy = new NearMissStrategy(word, this);
-				return strategy.GetSuggestions(distance);
+				return new NearMissStrategy(word, this).GetSuggestions(distance);
 			}
 			return new SuggestionCollection();
 		}

@@ -140,8 +140,7 @@ namespace DevExpress.XtraSpellChecker.Native
 			// resets it.
 			set
 			{
-				bool prevValue = NeedRecheckWord;
-				if (value != prevValue)
+				if (value != NeedRecheckWord)
 					needRecheckWord = true;
 			}
 		}

@@ -138,10 +138,8 @@ namespace DevExpress.XtraSpellChecker.Parser
 		protected virtual Position GetWordStartPositionWhenPosIsLetter(Position pos) 
 		{
 			if (Position.Equals(pos, Position.Null)) return pos;
-			// Despite the variable name, this moves forward to the end of the current word and
-			// then searches backward from there.
-			Position prevPosition = GetNextPositionCore(pos);
-			return GetWordStartPositionWhenPosIsSeparator(prevPosition);
+			// Moves forward to the end of the current word and then searches backward from there.
+			return GetWordStartPositionWhenPosIsSeparator(GetNextPositionCore(pos));
 		}
 		bool IsPosIsTheEndOfTheWord(Position pos) 
 		{
