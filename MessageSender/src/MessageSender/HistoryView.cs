@@ -1,45 +1,7 @@
-using System;
-
 using PhoneSupport;
-
 
 namespace MessageSender
 {
-    public static class Const
-    {
-        public const string RUContacts = "RUContacts";
-        public const string OpenThreads = "OpenThreads";
-        public const string MessageHistory = "MessageHistory";
-
-        public const string NewThreadCommand = "NewThread";
-        public const string NewNoteCommand = "NewNote";
-        public const string ReceivedMsgCmd = "ReceivedMsg";
-        public const string SentNoteCmd = "SentNoteCmd";
-        public const string CloseCommand = "Close";
-        public const string RefreshSettings = "RefreshSettings";
-        public const string MessageFont = "MessageFont";
-
-        public const Int32 SMSMaxLength = 160;
-        public const Int32 SMSMaxLengthU = 70;
-    }
-
-  
-    public class Factory : SharedTypes.IDynamicObjectFactory
-    {
-        // Logger Support
-        private static NLog.Logger log = NLog.LogManager.GetCurrentClassLogger();
-        public Factory()
-        {
-        }
-
-        public object GetClassInstance(string className)
-        {
-            log.Info(StringHelper.DecodeBase64String("UABsAHUAZwBpAG4AIABmAGEAYwB0AG8AcgB5ACAAaQBzACAAcgBlAHEAdQBlAHMAdABlAGQAIAB0AG8AIABjAHIAZQBhAHQAZQAgAGEAbgAgAGkAbgBzAHQAYQBuAGMAZQAgAG8AZgAgAHsAMAB9AA=="), className);
-            return new Plugins.SmsCounterPlugin();
-        }
-    }
-
-   
     public class HistoryView : DevExpress.XtraGrid.Views.Grid.GridView
     {
         public HistoryView()
