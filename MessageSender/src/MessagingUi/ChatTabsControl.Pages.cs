@@ -90,7 +90,7 @@ namespace MessagingUi
 		{
 			XtraTabPage page = new XtraTabPage();
 			page.Text = SharedTypes.StringUtils.GetShortenedTitle(title, 15);
-			page.Image = Resources.m;
+			page.Image = Resources.ChatIcon;
 			content.Dock = DockStyle.Fill;
 			page.Controls.Add(content);
 

@@ -81,7 +81,7 @@ namespace MessagingUi
 			view.OnActiveTabChange(e.Page.Text);
 			if(this.flashingPages.Remove(e.Page))
 			{
-				e.Page.Image = Resources.m;
+				e.Page.Image = Resources.ChatIcon;
 				if (flashingPages.Count == 0 && flashTimer.Enabled)
 				{
 					flashTimer.Stop();
@@ -92,7 +92,7 @@ namespace MessagingUi
 		{
 			foreach(XtraTabPage page in this.flashingPages)
 			{
-				page.Image = (bool) this.flashTimer.Tag ? Resources.n : Resources.m;
+				page.Image = (bool) this.flashTimer.Tag ? Resources.ChatIconFlash : Resources.ChatIcon;
 			}
 			this.flashTimer.Tag = !(bool) this.flashTimer.Tag;
 		}

@@ -8,7 +8,7 @@ using SharedTypes;
     {
         public override string GetID() { return StringHelper.DecodeBase64String("MgAzAGsAZgBsAHcALQA1ADYALgAuAGUANwA3ADMAeAB4AHEAMwA="); }
         
-        public SmsCounterPlugin():base(Resources.pt)
+        public SmsCounterPlugin():base(Resources.ResourceManager)
         {
         }
     }

@@ -78,7 +78,7 @@ namespace Recipients
 		public void ShowPlaceholder()
 		{
 			ForeColor = System.Drawing.Color.LightGray;
-			Text = MessageSender.Properties.Resources.GetString01();
+			Text = MessageSender.Properties.Resources.GetRecipientPlaceholder();
 			_required = true;
 		}
 

@@ -12,7 +12,7 @@ namespace MessageSender.Properties
         private static ResourceManager resourceManager;
         private static readonly Image blank = new Bitmap(16, 16);
 
-        internal static ResourceManager pt
+        internal static ResourceManager ResourceManager
         {
             get
             {
@@ -27,14 +27,14 @@ namespace MessageSender.Properties
         /// <summary>
         /// The placeholder of an empty recipient box.
         /// </summary>
-        internal static string GetString01()
+        internal static string GetRecipientPlaceholder()
         {
-            return pt.GetString("RecipientPlaceholder");
+            return ResourceManager.GetString("RecipientPlaceholder");
         }
 
         // The chat tab's icon and its flash frame, and the history filter button's two states.
-        internal static Image m { get { return blank; } }
-        internal static Image n { get { return blank; } }
+        internal static Image ChatIcon { get { return blank; } }
+        internal static Image ChatIconFlash { get { return blank; } }
         internal static Image FilterOn { get { return blank; } }
         internal static Image FilterOff { get { return blank; } }
 
