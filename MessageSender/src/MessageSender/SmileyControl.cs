@@ -102,7 +102,7 @@ namespace MessageSender
             this.sButton15.Appearance.Options.UseBackColor = true;
             this.sButton15.BackgroundImageLayout = ImageLayout.Center;
             this.sButton15.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
-            this.sButton15.Image = MessageSender.Properties.Resources.mc();
+            this.sButton15.Image = MessageSender.Properties.Resources.Smiley17();
             this.sButton15.ImageAlignment = HorzAlignment.Center;
             this.sButton15.Location = new Point(186, 69);
             this.sButton15.LookAndFeel.Style = LookAndFeelStyle.Flat;
@@ -117,7 +117,7 @@ namespace MessageSender
             this.sButton9.Appearance.Options.UseBackColor = true;
             this.sButton9.BackgroundImageLayout = ImageLayout.Center;
             this.sButton9.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
-            this.sButton9.Image = MessageSender.Properties.Resources.mk();
+            this.sButton9.Image = MessageSender.Properties.Resources.Smiley11();
             this.sButton9.ImageAlignment = HorzAlignment.Center;
             this.sButton9.Location = new Point(186, 37);
             this.sButton9.LookAndFeel.Style = LookAndFeelStyle.Flat;
@@ -132,7 +132,7 @@ namespace MessageSender
             this.sButton8.Appearance.Options.UseBackColor = true;
             this.sButton8.BackgroundImageLayout = ImageLayout.Center;
             this.sButton8.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
-            this.sButton8.Image = MessageSender.Properties.Resources.mu();
+            this.sButton8.Image = MessageSender.Properties.Resources.Smiley5();
             this.sButton8.ImageAlignment = HorzAlignment.Center;
             this.sButton8.Location = new Point(186, 4);
             this.sButton8.LookAndFeel.Style = LookAndFeelStyle.Flat;
@@ -147,7 +147,7 @@ namespace MessageSender
             this.sButton14.Appearance.Options.UseBackColor = true;
             this.sButton14.BackgroundImageLayout = ImageLayout.Center;
             this.sButton14.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
-            this.sButton14.Image = MessageSender.Properties.Resources.me();
+            this.sButton14.Image = MessageSender.Properties.Resources.Smiley16();
             this.sButton14.ImageAlignment = HorzAlignment.Center;
             this.sButton14.Location = new Point(150, 69);
             this.sButton14.LookAndFeel.Style = LookAndFeelStyle.Flat;
@@ -162,7 +162,7 @@ namespace MessageSender
             this.sButton10.Appearance.Options.UseBackColor = true;
             this.sButton10.BackgroundImageLayout = ImageLayout.Center;
             this.sButton10.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
-            this.sButton10.Image = MessageSender.Properties.Resources.mr();
+            this.sButton10.Image = MessageSender.Properties.Resources.Smiley10();
             this.sButton10.ImageAlignment = HorzAlignment.Center;
             this.sButton10.Location = new Point(150, 37);
             this.sButton10.LookAndFeel.Style = LookAndFeelStyle.Flat;
@@ -177,7 +177,7 @@ namespace MessageSender
             this.sButton5.Appearance.Options.UseBackColor = true;
             this.sButton5.BackgroundImageLayout = ImageLayout.Center;
             this.sButton5.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
-            this.sButton5.Image = MessageSender.Properties.Resources.ms();
+            this.sButton5.Image = MessageSender.Properties.Resources.Smiley4();
             this.sButton5.ImageAlignment = HorzAlignment.Center;
             this.sButton5.Location = new Point(150, 4);
             this.sButton5.LookAndFeel.Style = LookAndFeelStyle.Flat;
@@ -192,7 +192,7 @@ namespace MessageSender
             this.sButton11.Appearance.Options.UseBackColor = true;
             this.sButton11.BackgroundImageLayout = ImageLayout.Center;
             this.sButton11.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
-            this.sButton11.Image = MessageSender.Properties.Resources.mj();
+            this.sButton11.Image = MessageSender.Properties.Resources.Smiley15();
             this.sButton11.ImageAlignment = HorzAlignment.Center;
             this.sButton11.Location = new Point(114, 69);
             this.sButton11.LookAndFeel.Style = LookAndFeelStyle.Flat;
@@ -222,7 +222,7 @@ namespace MessageSender
             this.sButton12.Appearance.Options.UseBackColor = true;
             this.sButton12.BackgroundImageLayout = ImageLayout.Center;
             this.sButton12.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
-            this.sButton12.Image = MessageSender.Properties.Resources.ky();
+            this.sButton12.Image = MessageSender.Properties.Resources.Smiley14();
             this.sButton12.ImageAlignment = HorzAlignment.Center;
             this.sButton12.Location = new Point(78, 69);
             this.sButton12.LookAndFeel.Style = LookAndFeelStyle.Flat;
@@ -237,7 +237,7 @@ namespace MessageSender
             this.sButton4.Appearance.Options.UseBackColor = true;
             this.sButton4.BackgroundImageLayout = ImageLayout.Center;
             this.sButton4.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
-            this.sButton4.Image = MessageSender.Properties.Resources.ma();
+            this.sButton4.Image = MessageSender.Properties.Resources.Smiley8();
             this.sButton4.ImageAlignment = HorzAlignment.Center;
             this.sButton4.Location = new Point(78, 37);
             this.sButton4.LookAndFeel.Style = LookAndFeelStyle.Flat;
@@ -252,7 +252,7 @@ namespace MessageSender
             this.sButton13.Appearance.Options.UseBackColor = true;
             this.sButton13.BackgroundImageLayout = ImageLayout.Center;
             this.sButton13.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
-            this.sButton13.Image = MessageSender.Properties.Resources.mp();
+            this.sButton13.Image = MessageSender.Properties.Resources.Smiley13();
             this.sButton13.ImageAlignment = HorzAlignment.Center;
             this.sButton13.Location = new Point(42, 69);
             this.sButton13.LookAndFeel.Style = LookAndFeelStyle.Flat;
@@ -267,7 +267,7 @@ namespace MessageSender
             this.sButton6.Appearance.Options.UseBackColor = true;
             this.sButton6.BackgroundImageLayout = ImageLayout.Center;
             this.sButton6.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
-            this.sButton6.Image = MessageSender.Properties.Resources.kz();
+            this.sButton6.Image = MessageSender.Properties.Resources.Smiley12();
             this.sButton6.ImageAlignment = HorzAlignment.Center;
             this.sButton6.Location = new Point(6, 69);
             this.sButton6.LookAndFeel.Style = LookAndFeelStyle.Flat;
@@ -282,7 +282,7 @@ namespace MessageSender
             this.sButton2.Appearance.Options.UseBackColor = true;
             this.sButton2.BackgroundImageLayout = ImageLayout.Center;
             this.sButton2.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
-            this.sButton2.Image = MessageSender.Properties.Resources.mf();
+            this.sButton2.Image = MessageSender.Properties.Resources.Smiley7();
             this.sButton2.ImageAlignment = HorzAlignment.Center;
             this.sButton2.Location = new Point(42, 37);
             this.sButton2.LookAndFeel.Style = LookAndFeelStyle.Flat;
@@ -297,7 +297,7 @@ namespace MessageSender
             this.sButton17.Appearance.Options.UseBackColor = true;
             this.sButton17.BackgroundImageLayout = ImageLayout.Center;
             this.sButton17.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
-            this.sButton17.Image = MessageSender.Properties.Resources.lg();
+            this.sButton17.Image = MessageSender.Properties.Resources.Smiley6();
             this.sButton17.ImageAlignment = HorzAlignment.Center;
             this.sButton17.Location = new Point(6, 37);
             this.sButton17.LookAndFeel.Style = LookAndFeelStyle.Flat;
@@ -312,7 +312,7 @@ namespace MessageSender
             this.sButton16.Appearance.Options.UseBackColor = true;
             this.sButton16.BackgroundImageLayout = ImageLayout.Center;
             this.sButton16.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
-            this.sButton16.Image = MessageSender.Properties.Resources.le();
+            this.sButton16.Image = MessageSender.Properties.Resources.Smiley3();
             this.sButton16.ImageAlignment = HorzAlignment.Center;
             this.sButton16.Location = new Point(114, 4);
             this.sButton16.LookAndFeel.Style = LookAndFeelStyle.Flat;
@@ -327,7 +327,7 @@ namespace MessageSender
             this.sButton7.Appearance.Options.UseBackColor = true;
             this.sButton7.BackgroundImageLayout = ImageLayout.Center;
             this.sButton7.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
-            this.sButton7.Image = MessageSender.Properties.Resources.mb();
+            this.sButton7.Image = MessageSender.Properties.Resources.Smiley2();
             this.sButton7.ImageAlignment = HorzAlignment.Center;
             this.sButton7.Location = new Point(78, 4);
             this.sButton7.LookAndFeel.Style = LookAndFeelStyle.Flat;
@@ -342,7 +342,7 @@ namespace MessageSender
             this.sButton18.Appearance.Options.UseBackColor = true;
             this.sButton18.BackgroundImageLayout = ImageLayout.Center;
             this.sButton18.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
-            this.sButton18.Image = MessageSender.Properties.Resources.mt();
+            this.sButton18.Image = MessageSender.Properties.Resources.Smiley1();
             this.sButton18.ImageAlignment = HorzAlignment.Center;
             this.sButton18.Location = new Point(42, 4);
             this.sButton18.LookAndFeel.Style = LookAndFeelStyle.Flat;
@@ -357,7 +357,7 @@ namespace MessageSender
             this.sButton3.Appearance.Options.UseBackColor = true;
             this.sButton3.BackgroundImageLayout = ImageLayout.Center;
             this.sButton3.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
-            this.sButton3.Image = MessageSender.Properties.Resources.lp();
+            this.sButton3.Image = MessageSender.Properties.Resources.Smiley0();
             this.sButton3.ImageAlignment = HorzAlignment.Center;
             this.sButton3.Location = new Point(6, 4);
             this.sButton3.LookAndFeel.Style = LookAndFeelStyle.Flat;

@@ -38,23 +38,23 @@ namespace MessageSender.Properties
         internal static Image FilterOn { get { return blank; } }
         internal static Image FilterOff { get { return blank; } }
 
-        // The smileys' images.
-        internal static Image mc() { return blank; }
-        internal static Image mk() { return blank; }
-        internal static Image mu() { return blank; }
-        internal static Image me() { return blank; }
-        internal static Image mr() { return blank; }
-        internal static Image ms() { return blank; }
-        internal static Image mj() { return blank; }
-        internal static Image ky() { return blank; }
-        internal static Image ma() { return blank; }
-        internal static Image mp() { return blank; }
-        internal static Image kz() { return blank; }
-        internal static Image mf() { return blank; }
-        internal static Image lg() { return blank; }
-        internal static Image le() { return blank; }
-        internal static Image mb() { return blank; }
-        internal static Image mt() { return blank; }
-        internal static Image lp() { return blank; }
+        // The smileys' images, numbered as SmileyControl's smileys.
+        internal static Image Smiley17() { return blank; }
+        internal static Image Smiley11() { return blank; }
+        internal static Image Smiley5() { return blank; }
+        internal static Image Smiley16() { return blank; }
+        internal static Image Smiley10() { return blank; }
+        internal static Image Smiley4() { return blank; }
+        internal static Image Smiley15() { return blank; }
+        internal static Image Smiley14() { return blank; }
+        internal static Image Smiley8() { return blank; }
+        internal static Image Smiley13() { return blank; }
+        internal static Image Smiley12() { return blank; }
+        internal static Image Smiley7() { return blank; }
+        internal static Image Smiley6() { return blank; }
+        internal static Image Smiley3() { return blank; }
+        internal static Image Smiley2() { return blank; }
+        internal static Image Smiley1() { return blank; }
+        internal static Image Smiley0() { return blank; }
     }
 }
