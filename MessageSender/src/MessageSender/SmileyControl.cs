@@ -11,7 +11,7 @@ namespace MessageSender
     public class SmileyControl : XtraUserControl
     {
         private IContainer components;
-        private SimpleButton describeButton;
+        private SimpleButton sButton1;
         private PanelControl panel;
         private SimpleButton sButton10;
         private SimpleButton sButton11;
@@ -59,7 +59,7 @@ namespace MessageSender
             this.sButton10 = new SimpleButton();
             this.sButton5 = new SimpleButton();
             this.sButton11 = new SimpleButton();
-            this.describeButton = new SimpleButton();
+            this.sButton1 = new SimpleButton();
             this.sButton12 = new SimpleButton();
             this.sButton4 = new SimpleButton();
             this.sButton13 = new SimpleButton();
@@ -81,7 +81,7 @@ namespace MessageSender
             this.panel.Controls.Add(this.sButton10);
             this.panel.Controls.Add(this.sButton5);
             this.panel.Controls.Add(this.sButton11);
-            this.panel.Controls.Add(this.describeButton);
+            this.panel.Controls.Add(this.sButton1);
             this.panel.Controls.Add(this.sButton12);
             this.panel.Controls.Add(this.sButton4);
             this.panel.Controls.Add(this.sButton13);
@@ -202,21 +202,21 @@ namespace MessageSender
             this.sButton11.TabIndex = 0x11;
             this.sButton11.ToolTip = StringHelper.DecodeBase64String("VwBvAHIAcgBpAGUAZAAgAHMAbQBpAGwAZQAgADoAUwA=");
             this.sButton11.Click += new EventHandler(this.S16_Click);
-            this.describeButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            this.describeButton.Appearance.BackColor = Color.Transparent;
-            this.describeButton.Appearance.Options.UseBackColor = true;
-            this.describeButton.BackgroundImageLayout = ImageLayout.Center;
-            this.describeButton.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
-            this.describeButton.Image = (Image) resources.GetObject(StringHelper.DecodeBase64String(""));
-            this.describeButton.ImageAlignment = HorzAlignment.Center;
-            this.describeButton.Location = new Point(114, 37);
-            this.describeButton.LookAndFeel.Style = LookAndFeelStyle.Flat;
-            this.describeButton.LookAndFeel.UseDefaultLookAndFeel = false;
-            this.describeButton.Name = "";
-            this.describeButton.Size = new Size(30, 27);
-            this.describeButton.TabIndex = 11;
-            this.describeButton.ToolTip = StringHelper.DecodeBase64String("UwBtAGkAbABlACAAdwBpAHQAaAAgAHQAbwBuAGcAdQBlACAAbwB1AHQAIAA6AFAA");
-            this.describeButton.Click += new EventHandler(this.S10_Click);
+            this.sButton1.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            this.sButton1.Appearance.BackColor = Color.Transparent;
+            this.sButton1.Appearance.Options.UseBackColor = true;
+            this.sButton1.BackgroundImageLayout = ImageLayout.Center;
+            this.sButton1.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
+            this.sButton1.Image = (Image) resources.GetObject(StringHelper.DecodeBase64String(""));
+            this.sButton1.ImageAlignment = HorzAlignment.Center;
+            this.sButton1.Location = new Point(114, 37);
+            this.sButton1.LookAndFeel.Style = LookAndFeelStyle.Flat;
+            this.sButton1.LookAndFeel.UseDefaultLookAndFeel = false;
+            this.sButton1.Name = "";
+            this.sButton1.Size = new Size(30, 27);
+            this.sButton1.TabIndex = 11;
+            this.sButton1.ToolTip = StringHelper.DecodeBase64String("UwBtAGkAbABlACAAdwBpAHQAaAAgAHQAbwBuAGcAdQBlACAAbwB1AHQAIAA6AFAA");
+            this.sButton1.Click += new EventHandler(this.S10_Click);
             this.sButton12.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.sButton12.Appearance.BackColor = Color.Transparent;
             this.sButton12.Appearance.Options.UseBackColor = true;
