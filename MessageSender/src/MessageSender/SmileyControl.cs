@@ -109,7 +109,7 @@ namespace MessageSender
             this.sButton15.LookAndFeel.UseDefaultLookAndFeel = false;
             this.sButton15.Name = StringHelper.DecodeBase64String("XwB1AGkATABpAHAAcwBTAGUAYQBsAGUAZABGAGEAYwBlAEIAdABuAA==");
             this.sButton15.Size = new Size(30, 27);
-            this.sButton15.TabIndex = 0x13;
+            this.sButton15.TabIndex = 19;
             this.sButton15.ToolTip = StringHelper.DecodeBase64String("RABvAG4AJwB0ACAAdABlAGwAbAAgAGEAbgB5AGIAbwBkAHkAIAAgADoAeAA=");
             this.sButton15.Click += new EventHandler(this.S18_Click);
             this.sButton9.Anchor = AnchorStyles.Top | AnchorStyles.Right;
@@ -154,7 +154,7 @@ namespace MessageSender
             this.sButton14.LookAndFeel.UseDefaultLookAndFeel = false;
             this.sButton14.Name = "硚쿫";
             this.sButton14.Size = new Size(30, 27);
-            this.sButton14.TabIndex = 0x12;
+            this.sButton14.TabIndex = 18;
             this.sButton14.ToolTip = StringHelper.DecodeBase64String("TgBlAHIAZAAgAHMAbQBpAGwAZQAgADgALQB8AA==");
             this.sButton14.Click += new EventHandler(this.S17_Click);
             this.sButton10.Anchor = AnchorStyles.Top | AnchorStyles.Right;
@@ -199,7 +199,7 @@ namespace MessageSender
             this.sButton11.LookAndFeel.UseDefaultLookAndFeel = false;
             this.sButton11.Name = "घYﳞ";
             this.sButton11.Size = new Size(30, 27);
-            this.sButton11.TabIndex = 0x11;
+            this.sButton11.TabIndex = 17;
             this.sButton11.ToolTip = StringHelper.DecodeBase64String("VwBvAHIAcgBpAGUAZAAgAHMAbQBpAGwAZQAgADoAUwA=");
             this.sButton11.Click += new EventHandler(this.S16_Click);
             this.sButton1.Anchor = AnchorStyles.Top | AnchorStyles.Right;
@@ -229,7 +229,7 @@ namespace MessageSender
             this.sButton12.LookAndFeel.UseDefaultLookAndFeel = false;
             this.sButton12.Name = "᧔là눤㼋";
             this.sButton12.Size = new Size(30, 27);
-            this.sButton12.TabIndex = 0x10;
+            this.sButton12.TabIndex = 16;
             this.sButton12.ToolTip = "ﴏ셫ﶖ茐뜭ᨴ㌿ﱙ彳Ꜿ筀♀槀ꭀତम";
             this.sButton12.Click += new EventHandler(this.S15_Click);
             this.sButton4.Anchor = AnchorStyles.Top | AnchorStyles.Right;
