@@ -367,12 +367,10 @@ namespace MessageSender
             this.sButton3.TabIndex = 2;
             this.sButton3.ToolTip = "면偑懀";
             this.sButton3.Click += new EventHandler(this.S1_Click);
-            SizeF ef = new SizeF(6f, 13f);
-            base.AutoScaleDimensions = ef;
+            base.AutoScaleDimensions = new SizeF(6f, 13f);
             base.AutoScaleMode = AutoScaleMode.Font;
             base.Controls.Add(this.panel);
-            string name = StringHelper.DecodeBase64String("UwBtAGkAbABlAHkAQwBvAG4AdAByAG8AbAA=");
-            base.Name = name;
+            base.Name = StringHelper.DecodeBase64String("UwBtAGkAbABlAHkAQwBvAG4AdAByAG8AbAA=");
             this.Size = new Size(220, 100);
             ((ISupportInitialize) this.panel).EndInit();
             this.panel.ResumeLayout(false);
