@@ -29,7 +29,7 @@ namespace HistoryStorage
 		public ConfigStore()
 		{
 			// Hook up the parameters here
-			PluginParameter ppTmp = Params.AddParam(StringHelper.DecodeBase64String("UgBVAEMAbwBuAHQAYQBjAHQAcwA="), recentContacts);
+			Params.AddParam(StringHelper.DecodeBase64String("UgBVAEMAbwBuAHQAYQBjAHQAcwA="), recentContacts);
 			Params.AddParam(Constants.c_OpenThreadsParam, this.favoriteContacts);
 			Params.AddParam(StringHelper.DecodeBase64String("TQBlAHMAcwBhAGcAZQBGAG8AbgB0AA=="), this.messageFont);
 		}
@@ -168,9 +168,7 @@ namespace HistoryStorage
 		/// <returns>A string containing the path of the history file.</returns>
 		private string GetHistoryFilePath(string cacheConfPathname)
 		{
-			string str = cacheConfPathname;
-
-			string retVal = Path.GetDirectoryName(str);
+			string retVal = Path.GetDirectoryName(cacheConfPathname);
 			retVal += StringHelper.DecodeBase64String("XAA=");
 			retVal += Constants.historyName;
 

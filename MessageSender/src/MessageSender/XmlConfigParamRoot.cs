@@ -47,8 +47,7 @@ namespace MessageSender
             {
                 foreach (string contact in (List<string>)param.Value)
                 {
-                    XmlRUContact RUContact = new XmlRUContact(contact);
-                    RUContacts.Insert(0, RUContact);
+                    RUContacts.Insert(0, new XmlRUContact(contact));
                 }
             }
 
