@@ -290,9 +290,7 @@ namespace MessagingUi
 
 		private void OnCloseButtonClick(Object sender, System.EventArgs e)
 		{
-			SharedTypes.PluginParameter param = null;
-					
-			this.CloseSelectedPage(param);
+			this.CloseSelectedPage(null);
 		}
 
 		private void OnChatTitleChanged(Object sender, System.EventArgs e)

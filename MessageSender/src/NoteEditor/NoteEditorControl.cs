@@ -96,8 +96,7 @@ using ProcessorSettings;
         {
             if (this.InvokeRequired)
             {
-                ProcessorDataChange method = new ProcessorDataChange(processor_DataChange);
-                this.BeginInvoke(method, new object[] { param });
+                this.BeginInvoke(new ProcessorDataChange(processor_DataChange), new object[] { param });
                 return;
             }
 
@@ -162,9 +161,7 @@ using ProcessorSettings;
             }
 
             int charPerSMS = _processor.GetMaxSMSLength(StringUtils.IsGSM7String(messageMemoEdit.Text));
-            decimal numSMS = (decimal)((double)charCount / (double)charPerSMS);
-            decimal numRoundedSMS = Math.Ceiling(numSMS);
-            int numSMSInt = (int)numRoundedSMS;
+            int numSMSInt = (int)Math.Ceiling((decimal)((double)charCount / (double)charPerSMS));
             labelControlSMSCount.Text = String.Format(StringHelper.DecodeBase64String("ewAwAH0AIABtAHMAZwAgADoAIAB7ADEAfQA="), numSMSInt, (numSMSInt * charPerSMS) - charCount);
         }
 

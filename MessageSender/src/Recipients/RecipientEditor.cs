@@ -179,9 +179,7 @@ namespace Recipients
 		// Gets first addressee with FullName equal to str.
 		private Addressee GetFullAddressee(string str)
 		{
-			AddressBook addrBook = _procCtrl.AddressBook;
-
-			foreach (Addressee item in addrBook)
+			foreach (Addressee item in _procCtrl.AddressBook)
 			{
 				if (string.Compare(item.FullName, str, true) == 0)
 					return item;

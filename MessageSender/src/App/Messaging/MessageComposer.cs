@@ -512,9 +512,8 @@ namespace App.Messaging
 			m_ACCControl.Properties.Items.Clear();
 
 			m_doneBusyRUList = true;
-			ICollection allRUCs = m_processor.RUContacts;
 
-			foreach (string aContact in allRUCs) {
+			foreach (string aContact in m_processor.RUContacts) {
 				m_ACCControl.Properties.Items.Add(aContact);
 			}
 			m_doneBusyRUList = false;
