@@ -283,7 +283,7 @@ namespace MessagingUi
 
 			XtraTabPage controlToClose = tabControl.TabPages[selectedTabPageIndex];
 			tabControl.TabPages.Remove(controlToClose);
-			((IDisposable)controlToClose).Dispose();
+			controlToClose.Dispose();
 
 			this.view.ThreadCount	= this.view.ThreadCount - 1;
 		}

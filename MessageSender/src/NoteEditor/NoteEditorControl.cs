@@ -161,7 +161,7 @@ using ProcessorSettings;
             }
 
             int charPerSMS = _processor.GetMaxSMSLength(StringUtils.IsGSM7String(messageMemoEdit.Text));
-            int numSMSInt = (int)Math.Ceiling((decimal)((double)charCount / (double)charPerSMS));
+            int numSMSInt = (int)Math.Ceiling((decimal)((double)charCount / charPerSMS));
             labelControlSMSCount.Text = String.Format(StringHelper.DecodeBase64String("ewAwAH0AIABtAHMAZwAgADoAIAB7ADEAfQA="), numSMSInt, (numSMSInt * charPerSMS) - charCount);
         }
 

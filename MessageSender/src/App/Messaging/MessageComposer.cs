@@ -562,7 +562,7 @@ namespace App.Messaging
 				}
 			}
 
-			int messageCount = (int)Math.Ceiling((decimal)((double)length / (double)maxLength));
+			int messageCount = (int)Math.Ceiling((decimal)((double)length / maxLength));
 			m_labelCounter.Text = string.Format(StringHelper.DecodeBase64String("ewAwAH0AIABtAHMAZwAgADoAIAB7ADEAfQA="), messageCount, messageCount * maxLength - length);
 		}
 
