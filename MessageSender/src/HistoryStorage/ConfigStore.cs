@@ -22,7 +22,7 @@ namespace HistoryStorage
 		private bool isHistoryUndecrypted = false;
 
 		private List<string> recentContacts = new List<string>();
-		private List<XmlChatDescriptor> favoriteContacts = new List<XmlChatDescriptor>();
+		private List<XmlChatDescriptor> openThreads = new List<XmlChatDescriptor>();
 		private XmlFont messageFont = new XmlFont();
 
 
@@ -30,7 +30,7 @@ namespace HistoryStorage
 		{
 			// Hook up the parameters here
 			Params.AddParam(StringHelper.DecodeBase64String("UgBVAEMAbwBuAHQAYQBjAHQAcwA="), recentContacts);
-			Params.AddParam(Constants.c_OpenThreadsParam, this.favoriteContacts);
+			Params.AddParam(Constants.c_OpenThreadsParam, this.openThreads);
 			Params.AddParam(StringHelper.DecodeBase64String("TQBlAHMAcwBhAGcAZQBGAG8AbgB0AA=="), this.messageFont);
 		}
 
@@ -158,7 +158,7 @@ namespace HistoryStorage
 
 		public List<XmlChatDescriptor> GetChatDescriptors()
 		{
-			return this.favoriteContacts;
+			return this.openThreads;
 		}
 
 		/// <summary>
