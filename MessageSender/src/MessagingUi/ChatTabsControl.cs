@@ -181,7 +181,7 @@ namespace MessagingUi
 				}
 				else if (name == StringHelper.DecodeBase64String("UgBlAGMAZQBpAHYAZQBkAE0AcwBnAA=="))
 				{
-					this.OnNewNote(param);
+					this.OnMessageReceived(param);
 				}
 				else if (name == Const.SentNoteCmd)
 				{
@@ -214,7 +214,7 @@ namespace MessagingUi
 			}
 		}
 
-		private void OnNewNote(SharedTypes.PluginParameter param)
+		private void OnMessageReceived(SharedTypes.PluginParameter param)
 		{
 			PhoneSupport.Addressee addressee = param.Value as PhoneSupport.Addressee;
 			
@@ -278,8 +278,8 @@ namespace MessagingUi
 			
 			XtraTabPage page = tabControl.TabPages[selectedTabPageIndex];
 
-			SharedTypes.IProcessorControl ud = page.Controls[0] as SharedTypes.IProcessorControl;
-			ud.Cleanup();
+			SharedTypes.IProcessorControl pageControl = page.Controls[0] as SharedTypes.IProcessorControl;
+			pageControl.Cleanup();
 
 			XtraTabPage controlToClose = tabControl.TabPages[selectedTabPageIndex];
 			tabControl.TabPages.Remove(controlToClose);
