@@ -159,29 +159,29 @@ namespace Recipients
 		/// </summary>
 		private void ShowRecipients()
 		{
-			string str = string.Empty;
+			string recipients = string.Empty;
 
 			foreach (Addressee item in _knownAddrs.Values)
 			{
-				if (str.Length != 0) // no separator before the first name
-					str += StringHelper.DecodeBase64String("OwA=");
-				str += item.FullName;
+				if (recipients.Length != 0) // no separator before the first name
+					recipients += StringHelper.DecodeBase64String("OwA=");
+				recipients += item.FullName;
 			}
 			foreach (string item in _unknownAddrs)
 			{
-				if (str.Length != 0)
-					str += StringHelper.DecodeBase64String("OwA=");
-				str += item;
+				if (recipients.Length != 0)
+					recipients += StringHelper.DecodeBase64String("OwA=");
+				recipients += item;
 			}
-			Text = str;
+			Text = recipients;
 		}
 
-		// Gets first addressee with FullName equal to str.
-		private Addressee GetFullAddressee(string str)
+		// Gets first addressee with FullName equal to fullName.
+		private Addressee GetFullAddressee(string fullName)
 		{
 			foreach (Addressee item in _procCtrl.AddressBook)
 			{
-				if (string.Compare(item.FullName, str, true) == 0)
+				if (string.Compare(item.FullName, fullName, true) == 0)
 					return item;
 			}
 			return null;
