@@ -16,7 +16,7 @@ namespace MessageSenderUI
         #endregion
 
         #region Methods
-        int GetMaxSMSLength(bool override_options);
+        int GetMaxSMSLength(bool isGSM7);
         void AddRUContact(string ruDisplay);
         void AddAddressee(string ruDisplay);
         void DelAddressee(Addressee addressee);

@@ -123,9 +123,9 @@ namespace PhoneMessaging
         public event EventHandler HistoryUpdated;
         public event EventHandler RUListUpdated;
 
-        public int GetMaxSMSLength(bool override_options)
+        public int GetMaxSMSLength(bool isGSM7)
         {
-            return override_options ? Const.SMSMaxLength : Const.SMSMaxLengthU;
+            return isGSM7 ? Const.SMSMaxLength : Const.SMSMaxLengthU;
         }
 
         /// <summary>
