@@ -35,7 +35,7 @@ using ProcessorSettings;
         private LabelControl labelControlSMSCount;
         private SimpleButton simpleButtonClearUp;
         private Font _defaultMessageFont;
-        // The italic font of a note being sent; DataReceived disposes it.
+        // The italic font of a note being sent; UnlockMessageText disposes it.
         private Font _lockedMessageFont;
         private EventHandler _textChanged;
         string _initialTabID;
@@ -102,7 +102,7 @@ using ProcessorSettings;
 
 
             if (param.Name == StringHelper.DecodeBase64String("UwBlAG4AdABOAG8AdABlAEMAbQBkAA=="))
-                DataReceived((bool)param.Value);
+                UnlockMessageText((bool)param.Value);
         }
 
         public void InitFromProcessorSettings()
@@ -125,7 +125,7 @@ using ProcessorSettings;
 
             if (!_processor.ProcessNote(messageMemoEdit.Text))
             {
-                DataReceived(false);
+                UnlockMessageText(false);
             }
 
             messageMemoEdit.Focus();
@@ -230,7 +230,7 @@ using ProcessorSettings;
             messageMemoEdit.Font = _lockedMessageFont;
         }
 
-        void DataReceived(bool success)
+        void UnlockMessageText(bool success)
         {
             ResetMessageTextManuel(true);
 
